@@ -1,0 +1,32 @@
+using UnityEngine;
+using DG.Tweening;
+using DG.Tweening.Core;
+using DG.Tweening.Plugins.Options;
+using DG.Tweening.Plugins.Core.PathCore;
+
+public class FlagShake : MonoBehaviour
+{
+    private GameObject m_Plane;
+   
+    void Start()
+    {
+        m_Plane = this.transform.FindChild("Plane").gameObject;
+        tweenLocal_back(m_Plane, m_Plane.transform.localScale, Vector3.one * 0.08f, 0.3f);
+    }
+
+    public void tweenLocal_back(GameObject obj, Vector3 StartPos, Vector3 EndPos, float Timer) //Shake the action
+    {
+        DOTween.To(() => StartPos,
+            j => {obj.transform.localScale = j; }
+            , EndPos, Timer).OnComplete(() => { SetOff(obj); });
+    }
+
+    private void SetOff(GameObject obj)
+    {
+        DOTween.To(() => obj.transform.localScale,
+            j => { obj.transform.localScale = j; }
+            , Vector3.one * 0.05f, 0.3f).OnComplete(() => {
+                tweenLocal_back(m_Plane, m_Plane.transform.localScale, Vector3.one * 0.08f, 0.3f);
+            });
+    }
+}

@@ -1,0 +1,9 @@
+using UnityEngine;
+
+/// <summary>
+/// 摄像机路线规划
+/// </summary>
+public class PathCmaerass :  MonoBehaviour {
+
+
+}

@@ -1,0 +1,11 @@
+using UnityEngine;
+
+/// <summary>
+/// 鼠标键盘控制摄像机
+/// </summary>
+public class MouseAndKeyboard :  MonoBehaviour{
+
+
+
+
+}
