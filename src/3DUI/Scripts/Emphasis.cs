@@ -1,9 +1,6 @@
 using UnityEngine;
 using System.Collections;
 using DG.Tweening;
-using DG.Tweening.Core;
-using DG.Tweening.Plugins.Options;
-using DG.Tweening.Plugins.Core.PathCore;
 
 public class Emphasis : HighlighterController
 {

@@ -1,8 +1,5 @@
 using UnityEngine;
 using DG.Tweening;
-using DG.Tweening.Core;
-using DG.Tweening.Plugins.Options;
-using DG.Tweening.Plugins.Core.PathCore;
 
 public class FlagShake : MonoBehaviour
 {

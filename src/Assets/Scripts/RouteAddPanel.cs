@@ -1,5 +1,4 @@
 using UnityEngine;
-using LitJson;
 using System.Collections.Generic;
 public class RouteAddPanel : MonoBehaviour {//新增路线界面
     private DoTweenClass doTweenClass;

@@ -1,7 +1,5 @@
 using UnityEngine;
 using System.Collections.Generic;
-using DL;
-using HedgehogTeam.EasyTouch;
 
 public class ShowPanelManager : MonoBehaviour
 {

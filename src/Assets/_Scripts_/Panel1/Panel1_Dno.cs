@@ -1,4 +1,3 @@
-using DL;
 using UnityEngine;
 
 public class nMouseDown1 : MonoBehaviour {

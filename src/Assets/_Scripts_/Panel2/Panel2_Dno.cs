@@ -1,6 +1,4 @@
-using DL;
 using UnityEngine;
-using UnityEngine.UI;
 
 
 public class nMouseDown2:MonoBehaviour{

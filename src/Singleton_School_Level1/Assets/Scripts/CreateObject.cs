@@ -2,13 +2,9 @@ using UnityEngine;
 
 
 
-using UnityEngine.SceneManagement;
-using Mogoson.CameraExtension;
 using DG.Tweening;
 using System;
-using LitJson;
 using System.Timers;
-using Pathfinding;
 
 public class CreateObject : MonoBehaviour {
     #region  创建label

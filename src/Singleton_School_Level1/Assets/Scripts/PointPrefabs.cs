@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using HighlightingSystem;
-using LitJson;
 using UnityEngine;
 
 public class PointPrefabs : MonoBehaviour {
