@@ -115,10 +115,22 @@ namespace UnityEngine
         public Component AddComponent(Type type)
         {
             Component c = (Component)Activator.CreateInstance(type);
+            if (c is MonoBehaviour) Serialized(c);
             c.Attach(this);
             components.Add(c);
             if (inScene && activeInHierarchy) Player.Awaken(c);
             return c;
+        }
+
+        /// <summary>Unity's serializer gives a script's public strings and lists empty values, not null.</summary>
+        static void Serialized(Component c)
+        {
+            foreach (FieldInfo f in c.GetType().GetFields(BindingFlags.Instance | BindingFlags.Public))
+            {
+                if (f.DeclaringType.Assembly == typeof(GameObject).Assembly || f.IsInitOnly || f.GetValue(c) != null) continue;
+                if (f.FieldType == typeof(string)) f.SetValue(c, "");
+                else if (f.FieldType.IsGenericType && f.FieldType.GetGenericTypeDefinition() == typeof(List<>)) f.SetValue(c, Activator.CreateInstance(f.FieldType));
+            }
         }
 
         public T GetComponent<T>() where T : class { return GetComponent(typeof(T)) as T; }

@@ -198,11 +198,11 @@ namespace UnityEngine
             for (int i = 1; i < toks.Count; i++)
             {
                 int eq = toks[i].IndexOf('=');
-                string k = toks[i].Substring(0, eq), v = toks[i].Substring(eq + 1);
+                string k = toks[i].Substring(0, eq), v = Unquote(toks[i].Substring(eq + 1));
                 MemberInfo m = FindMember(type, k);
                 if (m == null) throw new FormatException(type.Name + " has no member " + k);
                 if (v.StartsWith("@")) refs.Add(new Pending { target = c, member = m, path = v.Substring(1) });
-                else SetMember(c, m, Convert(Unquote(v), MemberType(m)));
+                else SetMember(c, m, Convert(v, MemberType(m)));
             }
         }
 

@@ -118,7 +118,7 @@ public class RouteDetailsPanel : MonoBehaviour
 			Singleton.Instance.PointTogs.GetComponent<PointTogsManager> ().SwitchPointTogs (true);
 			CenterPopupManager.Instance.SwitchDetailsPanel (false);
 			//默认全选
-			Singleton.Instance.SynchronismTogs (UpBannerManager.Instance.upBtn, Singleton.Instance.Togs, Singleton.Instance.PointTogs_BG.transform.FindChild ("SelectAll_Btn").gameObject);
+			Singleton.Instance.SynchronismTogs (Singleton.Instance.Togs, UpBannerManager.Instance.upBtn, Singleton.Instance.PointTogs_BG.transform.FindChild ("SelectAll_Btn").gameObject);
 			Singleton.Instance.RefushTogs ();
 			GameObject.Find ("PointTogs").GetComponent<PointTogsManager> ().SetInfo (datasInfo, ColorBlock.color);
 			InitInfo ();
