@@ -469,6 +469,7 @@ namespace UnityEngine
                 object v = f.GetValue(o);
                 if (v == null && f.FieldType == typeof(string)) f.SetValue(o, "");
                 else if (v == null && f.FieldType.IsGenericType && typeof(IList).IsAssignableFrom(f.FieldType)) f.SetValue(o, Activator.CreateInstance(f.FieldType));
+                else if (v == null && f.FieldType.IsArray) f.SetValue(o, Array.CreateInstance(f.FieldType.GetElementType(), 0));
                 else if (v != null && !f.FieldType.IsPrimitive && f.FieldType != typeof(string)) Fill(v, depth + 1);
             }
         }
