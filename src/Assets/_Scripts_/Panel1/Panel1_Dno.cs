@@ -107,7 +107,7 @@ public class nMouseDown1 : MonoBehaviour {
                     {
                         DeviceManufacture.GetComponent<BoxCollider>().enabled = false;
                     }
-                    string Dname = Info.Principal + "(" + Info.PrincipalTel + ")";
+                    string Dname = Info.DeviceManufacture;
                     DeviceManufacture.GetComponent<UILabel>().text = Singleton.Instance.JieDuan(Dname, DeviceManufacture.GetComponent<UILabel>());
                     if (DeviceLocation.GetComponent<BoxCollider>() != null)
                     {

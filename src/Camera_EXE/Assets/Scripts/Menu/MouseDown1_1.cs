@@ -50,7 +50,7 @@ public class MouseDown1_1 : MonoBehaviour
         DeviceName = scrollView.transform.FindChild("DeviceName").gameObject;
         DevicePrincipald = scrollView.transform.FindChild("DevicePrincipald").gameObject;
         DeviceSpecifications = scrollView.transform.FindChild("DeviceSpecifications").gameObject;
-        DeviceLocation = scrollView.transform.FindChild("DeviceSpecifications").gameObject;
+        DeviceLocation = scrollView.transform.FindChild("DeviceLocation").gameObject;
         DeviceQrCode = scrollView.transform.FindChild("QrCode").gameObject;
 
         ImgBox = scrollView.transform.FindChild("ImgBox").gameObject;

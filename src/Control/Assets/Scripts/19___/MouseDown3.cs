@@ -153,7 +153,7 @@ public class MouseDown1 : MonoBehaviour
                     {
                         DeviceManufacture.GetComponent<BoxCollider>().enabled = false;
                     }
-                    string zzz = item.Principal + "(" + item.PrincipalTel + ")";
+                    string zzz = item.DeviceManufacture;
                     DeviceManufacture.GetComponent<UILabel>().text = Singleton.Instance.JieDuan(zzz , DeviceManufacture.GetComponent<UILabel>());
 
                     if (DeviceLocation.GetComponent<BoxCollider>() != null)
