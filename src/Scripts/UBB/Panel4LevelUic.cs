@@ -8,11 +8,11 @@ public class Panel4LevelUic : MonoBehaviour
     GameObject ScrollViewLevel;
     GameObject parnetPanel;
 
-    void Start()
+    void Awake()
     {
         createObject = GameObject.Find("UI Root").GetComponent<CreateObject>();
-        CloseP4L = GameObject.Find("Close");
-        ScrollViewLevel = GameObject.Find("ScrollView|Level");
+        CloseP4L = transform.FindChild("Close").gameObject;
+        ScrollViewLevel = transform.FindChild("ScrollView|Level").gameObject;
         UIEventListener.Get(CloseP4L).onClick = new UIEventListener.VoidDelegate(onClickBtn);
         UIEventListener.Get(CloseP4L).onHover = new UIEventListener.BoolDelegate(OnHover);
     }

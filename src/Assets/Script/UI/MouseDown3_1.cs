@@ -40,6 +40,7 @@ public class MouseDown3_1 : MonoBehaviour {
     {
         str = XXName.Split('|')[1];
         lastLevel = parent;
+        fPosY = 0;
         foreach (var item in Singleton.Instance.allRectificatioInfoInfo)
         {
             if (item.id == str)
@@ -337,7 +338,7 @@ public class MouseDown3_1 : MonoBehaviour {
         lable4_Content.GetComponent<UILabel>().fontSize = 36;
         lable4_Content.GetComponent<UILabel>().width = 600;
         lable4_Content.GetComponent<UILabel>().height = 60;
-        lable4_Content.GetComponent<UILabel>().text = Singleton.Instance.DateTruncation(Singleton.Instance.JieDuan(d.RectificatioIdDate, lable4_Content.GetComponent<UILabel>()), "时间");
+        lable4_Content.GetComponent<UILabel>().text = Singleton.Instance.DateTruncation(Singleton.Instance.JieDuan(d.CreateDate, lable4_Content.GetComponent<UILabel>()), "时间");
         lable4_Content.GetComponent<UILabel>().alignment = NGUIText.Alignment.Left;
 
         GameObject t = Instantiate(Resources.Load("HiddenTexture"), Vector3.zero, Quaternion.identity) as GameObject;

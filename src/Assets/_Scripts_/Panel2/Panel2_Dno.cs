@@ -69,6 +69,7 @@ public class nMouseDown2:MonoBehaviour{
                      
                      if (Switch)
                      {
+                         wz3d.SetActive(true);
                          wz3d.GetComponent<UISprite>().spriteName = "视频";
                          UIEventListener.Get(wz3d).onClick = OnClickLabel;
                          UIEventListener.Get(wz3d).onHover = OnHoverBtn;
@@ -88,7 +89,7 @@ public class nMouseDown2:MonoBehaviour{
 
      private void OnClickLabel(GameObject go)
      {
-         Application.ExternalCall("OpenWindow", MyPreType.CameraInfo, go.name);  
+         Application.ExternalCall("OpenWindow", MyPreType.CameraInfo, MyPreType.CameraInfo + "|" + str + "|");  
      }
 
      private void OnHoverBtn(GameObject go, bool Switch)

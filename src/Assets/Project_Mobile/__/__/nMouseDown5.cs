@@ -81,6 +81,7 @@ public class nMouseDown5 : MonoBehaviour {
 					nameL.GetComponent<UILabel>().text = Singleton.Instance.JieDuan(data.MonitoringPointName,nameL.GetComponent<UILabel>());
 
 					if(Switch){
+						Thumbnail.SetActive(true);
 						Thumbnail.name = "Thumbnail|" + XXName.Remove(XXName.Length-1);
 
 						UIEventListener.Get (Thumbnail).onClick = OnClick;
