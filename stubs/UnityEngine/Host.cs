@@ -49,20 +49,27 @@ namespace UnityEngine
         public static void Frames(int n) { for (int i = 0; i < n; i++) Player.Frame(); }
         public static void Wait(float seconds) { Frames((int)Math.Ceiling(seconds / Time.Step - 1e-3)); }
 
-        /// <summary>An object by its path from the root, or as GameObject.Find would take it, inactive ones too.</summary>
+        /// <summary>An object by its path from the root, or by the end of its path as GameObject.Find takes it, inactive
+        /// ones too; "PATH[N]" is the N-th object of that path (rows whose icons share one name).</summary>
         public static GameObject Resolve(string path)
         {
             string p = path.Trim().Trim('"');
-            foreach (GameObject r in Player.Roots)
+            int n = 1;
+            System.Text.RegularExpressions.Match m = System.Text.RegularExpressions.Regex.Match(p, @"^(.*)\[(\d+)\]$");
+            if (m.Success) { p = m.Groups[1].Value; n = int.Parse(m.Groups[2].Value); }
+            string[] parts = p.Trim('/').Split('/');
+            List<GameObject> full = new List<GameObject>(), tail = new List<GameObject>();
+            foreach (GameObject go in Player.AllObjects(true))
             {
-                if (r.name == p) return r;
-                if (p.StartsWith(r.name + "/"))
-                {
-                    Transform t = r.transform.Find(p.Substring(r.name.Length + 1));
-                    if (t != null) return t.gameObject;
-                }
+                Transform t = go.transform;
+                int i = parts.Length - 1;
+                while (i >= 0 && t != null && t.name == parts[i]) { t = t.parent; i--; }
+                if (i >= 0) continue;
+                if (t == null) full.Add(go);
+                else tail.Add(go);
             }
-            return Player.Find(p, true);
+            full.AddRange(tail);
+            return n <= full.Count ? full[n - 1] : null;
         }
 
         /// <summary>Carries out one command line of the example.</summary>

@@ -129,15 +129,18 @@ namespace UnityEngine
         {
             get
             {
+                if (last != null && last.enabled && last.gameObject.tag == "MainCamera" && last.gameObject.activeInHierarchy) return last;
+                last = null;
                 foreach (GameObject go in Player.AllObjects(false))
                 {
                     if (go.tag != "MainCamera" || !go.activeInHierarchy) continue;
                     Camera c = go.GetComponent<Camera>();
-                    if (c != null && c.enabled) return c;
+                    if (c != null && c.enabled) return last = c;
                 }
                 return null;
             }
         }
+        static Camera last;
         public int pixelWidth { get { return Screen.width; } }
         public int pixelHeight { get { return Screen.height; } }
         float Tan { get { return (float)Math.Tan(fieldOfView * 0.5f * Mathf.Deg2Rad); } }
@@ -197,16 +200,16 @@ namespace UnityEngine
         public const int DefaultRaycastLayers = ~(1 << 2);
         static IEnumerable<Collider> Colliders()
         {
-            foreach (GameObject go in Player.AllObjects(false))
-                foreach (Collider c in go.GetComponents<Collider>())
-                    if (c.enabled) yield return c;
+            foreach (Collider c in Player.Colliders().ToArray())
+                if (c.enabled && !c.destroyed) yield return c;
         }
         static bool Hit(Collider c, Ray ray, out float dist)
         {
             dist = 0;
             Transform t = c.transform;
-            Vector3 o = t.InverseTransformPoint(ray.origin) - c.BoxCenter;
-            Vector3 d = t.InverseTransformVector(ray.direction);
+            Vector3 o = t.InverseTransformPoint(ray.origin);
+            Vector3 d = t.InverseTransformPoint(ray.origin + ray.direction) - o;
+            o = o - c.BoxCenter;
             Vector3 half = c.BoxSize * 0.5f;
             float tmin = float.NegativeInfinity, tmax = float.PositiveInfinity;
             for (int i = 0; i < 3; i++)

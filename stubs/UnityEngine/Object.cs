@@ -104,6 +104,7 @@ namespace UnityEngine
         public void SetActive(bool value)
         {
             if (activeSelfValue == value) return;
+            Player.version++;
             List<Behaviour> before = Player.EnabledBehaviours(this);
             activeSelfValue = value;
             if (!inScene) return;
@@ -117,6 +118,7 @@ namespace UnityEngine
             Component c = (Component)Activator.CreateInstance(type);
             if (c is MonoBehaviour) Serialized(c);
             c.Attach(this);
+            Player.version++;
             components.Add(c);
             if (inScene && activeInHierarchy) Player.Awaken(c);
             return c;

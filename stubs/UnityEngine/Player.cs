@@ -14,7 +14,7 @@ namespace UnityEngine
         static List<MonoBehaviour> behaviours = new List<MonoBehaviour>();
         static readonly List<Object> toDestroy = new List<Object>();
         static readonly List<Invocation> invokes = new List<Invocation>();
-        static readonly Dictionary<string, MethodInfo> messageCache = new Dictionary<string, MethodInfo>();
+        static readonly Dictionary<(Type, string, Type), MethodInfo> messageCache = new Dictionary<(Type, string, Type), MethodInfo>();
         static GameObject hovered, mouseTarget;
 
         class Invocation { public MonoBehaviour target; public string method; public float due; }
@@ -22,8 +22,8 @@ namespace UnityEngine
         // ---- the scene ----
         internal static IEnumerable<GameObject> Roots { get { return roots.ToArray(); } }
 
-        internal static void AddRoot(GameObject go) { if (!roots.Contains(go)) roots.Add(go); }
-        internal static void RemoveRoot(GameObject go) { roots.Remove(go); }
+        internal static void AddRoot(GameObject go) { version++; if (!roots.Contains(go)) roots.Add(go); }
+        internal static void RemoveRoot(GameObject go) { version++; roots.Remove(go); }
 
         /// <summary>A new root object enters the scene: it and its active children wake up.</summary>
         internal static void AddToScene(GameObject go)
@@ -34,6 +34,7 @@ namespace UnityEngine
 
         internal static void SetInScene(GameObject go, bool value)
         {
+            version++;
             Mark(go.transform, value);
             if (value) Activate(go);
         }
@@ -43,11 +44,32 @@ namespace UnityEngine
             foreach (Transform c in t.children) Mark(c, value);
         }
 
+        /// <summary>Counts the changes of the hierarchy, so that the lists below are made again only after one.</summary>
+        internal static int version;
+        static readonly List<GameObject>[] all = new List<GameObject>[2];
+        static readonly int[] allVersion = { -1, -1 };
+        static List<Collider> colliders;
+        static int collidersVersion = -1;
+
         internal static IEnumerable<GameObject> AllObjects(bool includeInactive)
         {
+            int i = includeInactive ? 1 : 0;
+            if (allVersion[i] == version) return all[i];
             List<GameObject> list = new List<GameObject>();
             foreach (GameObject r in roots.ToArray()) Walk(r.transform, includeInactive, list);
+            all[i] = list;
+            allVersion[i] = version;
             return list;
+        }
+
+        /// <summary>The colliders of the active objects.</summary>
+        internal static List<Collider> Colliders()
+        {
+            if (collidersVersion == version) return colliders;
+            colliders = new List<Collider>();
+            foreach (GameObject go in AllObjects(false)) colliders.AddRange(go.GetComponents<Collider>());
+            collidersVersion = version;
+            return colliders;
         }
         static void Walk(Transform t, bool includeInactive, List<GameObject> list)
         {
@@ -130,7 +152,7 @@ namespace UnityEngine
         // ---- messages ----
         internal static MethodInfo FindMessage(Type type, string name, object value)
         {
-            string key = type.FullName + "." + name + "." + (value == null ? "" : value.GetType().Name);
+            var key = (type, name, value == null ? null : value.GetType());
             MethodInfo found;
             if (messageCache.TryGetValue(key, out found)) return found;
             for (Type t = type; t != null && found == null; t = t.BaseType)
@@ -231,6 +253,7 @@ namespace UnityEngine
         internal static void DestroyNow(Object obj)
         {
             if (obj == null) return;
+            version++;
             GameObject go = obj as GameObject;
             Component comp = obj as Component;
             if (go == null && comp == null) { obj.destroyed = true; return; }

@@ -33,6 +33,7 @@ namespace UnityEngine
         public void SetParent(Transform p, bool worldPositionStays)
         {
             if (p == parentValue) return;
+            Player.version++;
             Vector3 pos = position, scl = lossyScale;
             Quaternion rot = rotation;
             List<Behaviour> before = Player.EnabledBehaviours(gameObject);
