@@ -362,7 +362,7 @@ public class ReceiveMessages : MonoBehaviour {
             text.AddComponent<TextMesh>();
             text.GetComponent<TextMesh>().color = Color.red;
             text.GetComponent<TextMesh>().text = "json反序列化出错" + e;
-            text.GetComponent<TextMesh>().text = "获取的json数据为：" + json + "   " + pType + "类型的数据出错：数据为第" + num + "条";
+            text.GetComponent<TextMesh>().text += "获取的json数据为：" + json + "   " + pType + "类型的数据出错：数据为第" + num + "条";
         }
     }
 
