@@ -231,7 +231,7 @@ public class AllSpecial02 : MonoBehaviour
                     }
                     else
                     {
-                        go.transform.localPosition = hit.point;
+                        go.transform.position = hit.point;
                         Application.ExternalCall("tempPos", FrontData.LocalChanger(go.transform.position.ToString()));
                     }
                     #endregion
@@ -256,7 +256,8 @@ public class AllSpecial02 : MonoBehaviour
     /// <param name="pos">射线拾取到的点</param>
     private GameObject LookSphere(Vector3 pos)
     {
-        go = Instantiate(Resources.Load("Prefabs/ball"), Vector3.zero, Quaternion.identity) as GameObject;
+        if (go == null)
+            go = Instantiate(Resources.Load("Prefabs/ball"), Vector3.zero, Quaternion.identity) as GameObject;
         go.transform.SetParent(this.gameObject.transform);
         go.name = "ball";
         go.transform.position = pos;
