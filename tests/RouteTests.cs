@@ -104,6 +104,44 @@ public class RouteTests : SceneTest
     }
 
     [Fact]
+    public void Edit_FillsTheFormAndNodes_MovesAndRenamesPoints_AndSaves()
+    {
+        OpenList("04");
+        Run("click RouteManager/ScrollView/r1/edit,r1\nwait 1");
+        Assert.Equal(new[] { "主井巡检路线", "巡检", "正常", "张三", "主井到副井" },
+            new[] { "EditPanel/Name", "EditPanel/TypeParnet/Type", "EditPanel/StateParnet/State", "EditPanel/PersonName", "EditPanel/RouteDescribeParent/Describe" }.Select(Text));
+        Assert.Equal(Color.red, Get<UISprite>("EditPanel/ColorPanel/ColorBlock").color);
+        Assert.Equal(new Vector3(5, 0.5f, -5), Obj("2").transform.position);
+        Assert.Equal(3, LeftBtnManager.Instance.routePoint.Count);
+
+        Run("click EditPanel/EditRoute\nwait 1\nclick 2\nwait 1");
+        // a point with info: 是, its name and description shown; the long name cut on the label only
+        Assert.Equal("是", Text("Point_ShowGroud/Switch"));
+        Assert.Equal("副井口东侧第二号巡…", Text("Point_ShowGroud/Point_Name"));
+        Assert.Equal("副井口东侧第二号巡检点位", Get<UIInput>("Point_ShowGroud/Point_Name").value);
+        Assert.Equal(Vector3.one * 0.5f, Obj("Point_ShowGroud/ScrollBar").transform.localScale);
+        Run("click Point_ShowGroud/determine\nwait 1\nclick 2\nwait 1");
+        Assert.True(Obj("Point_ShowGroud/Point_Name").activeSelf);
+        Assert.True(Obj("Point_ShowGroud/ScrollView/Pointdescribe").activeSelf);
+        Run("type Point_ShowGroud/PointdescribeBOX 副井口北\nclick Point_ShowGroud/determine\nwait 1");
+
+        Run("drag 1 -40 20\nwait 1");
+        Vector3 moved = Obj("1").transform.position;
+        Assert.NotEqual(new Vector3(0, 0.5f, 0), moved);
+        Assert.Equal(moved.ToString().Replace("(", "").Replace(")", ""), Text("Point_ShowGroud/location"));
+        Run("click Point_ShowGroud/determine\nwait 1\nclick LeftBtn_B\nwait 1");
+        Run("click EditPanel/StateParnet/State\nclick EditPanel/StateParnet/State/建设中\nclick EditPanel/determine\nwait 1");
+
+        Assert.Equal("EditRoute(r1, 1, 1, 主井巡检路线, 主井到副井, 1.000, 0.000, 0.000, 1.000, p1, 3, ["
+            + "{\"PointName\":\"起点\",\"PointDescribe\":\"主井口\",\"PointNum\":\"1\",\"location3d\":\"-5@0.5@5\",\"PointIsShowInfo\":\"true\"},"
+            + "{\"PointName\":\"中点\",\"PointDescribe\":\"路口\",\"PointNum\":\"2\",\"location3d\":\"" + moved.ToString().Replace(",", "@").Replace("(", "").Replace(")", "") + "\",\"PointIsShowInfo\":\"false\"},"
+            + "{\"PointName\":\"副井口东侧第二号巡检点位\",\"PointDescribe\":\"副井口北\",\"PointNum\":\"3\",\"location3d\":\"5.0@ 0.5@ -5.0\",\"PointIsShowInfo\":\"true\"}])", Last("EditRoute"));
+        Assert.Equal("GetListRoute()", Calls().Last());
+        Assert.Equal(0, Nodes());
+        NoErrors();
+    }
+
+    [Fact]
     public void DeletePoint_RightClickAndConfirm_RemovesTheNodeAndRenumbers()
     {
         OpenList("04");

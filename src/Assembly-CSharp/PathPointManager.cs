@@ -117,15 +117,17 @@ public class PathPointManager : MonoBehaviour {
     /// <param name="des"></param>
     public void InitPanelInfo(string name, string num, string pos, string des,string PointIsShowInfo)
     {
-        Name.GetComponent<UILabel>().text = name;
         Name.GetComponent<UIInput>().value = name;
+        Name.GetComponent<UILabel>().text = string.IsNullOrEmpty(name) ? name : Singleton.Instance.JieDuan(name, Name.GetComponent<UILabel>());
         Num.GetComponent<UILabel>().text = num;
         location.GetComponent<UILabel>().text =LocalChanger1(pos);
         describe.GetComponent<UILabel>().text = des;
         if (PointIsShowInfo.Equals("true"))
         {
-            doTweenClass.tweenLocal(ScrollBar, ScrollBar.transform.localScale, Vector3.zero,0.3f, doTweenClass.SwitchObject,true);
+            doTweenClass.tweenLocal(ScrollBar, ScrollBar.transform.localScale, Vector3.one * 0.5f, 0.3f, null, true);
             Switch.GetComponent<UILabel>().text = "是";
+            Name.SetActive(true);
+            describe.SetActive(true);
             if (Name.GetComponent<BoxCollider>() == null)
             {
                 Name.AddComponent<BoxCollider>().size = new Vector3(Name.GetComponent<UILabel>().width + 5, Name.GetComponent<UILabel>().height + 5, 1);

@@ -105,7 +105,6 @@ public class UIInput : MonoBehaviour
     void Start()
     {
         Init();
-        if (!string.IsNullOrEmpty(mValue)) UpdateLabel();
     }
 
     void Init()

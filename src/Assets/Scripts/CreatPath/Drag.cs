@@ -102,7 +102,7 @@ public class Drag : MonoBehaviour {
         //处理界面上的可修改状态
         if (LeftBtnManager.Instance.StateJudge.Equals("编辑")) {
             /*********************  给路线点的名称赋初始值  ***********************/
-            pointName = Singleton.Instance.JieDuan(LeftBtnManager.Instance.routePoint[int.Parse(this.gameObject.name)].PointName, PathPointManager.Instance.Name.GetComponent<UILabel>());
+            pointName = LeftBtnManager.Instance.routePoint[int.Parse(this.gameObject.name)].PointName;
             pointNum = LeftBtnManager.Instance.routePoint[int.Parse(this.gameObject.name)].PointNum;
             pointPos = (this.transform.position.ToString()).Replace("(", string.Empty).Replace(")", string.Empty);
             pointDescribe = LeftBtnManager.Instance.routePoint[int.Parse(this.gameObject.name)].PointDescribe;
