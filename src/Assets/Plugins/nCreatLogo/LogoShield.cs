@@ -25,7 +25,7 @@ public class LogoShield : MonoBehaviour
         {
             Ray ray = new Ray(transform.position, cameras.transform.position - transform.position);
             RaycastHit hit;
-            if (Physics.Raycast(ray, out hit))
+            if (Physics.Raycast(ray, out hit, Vector3.Distance(cameras.transform.position, transform.position)))
             {
                 if (IsOpen)
                 {

@@ -400,7 +400,7 @@ public class RightUpManager : MonoBehaviour {
     private void Invisible()
     {
         doTweenClass.tweenAlpha(RefreshBG, RefreshBG.GetComponent<UISprite>().color, 0, 1, AlphaReturn, false);
-        doTweenClass.tweenAlpha(RefreshTextrue, RefreshBG.GetComponent<UISprite>().color, 0, 0.7f, null, true);
+        doTweenClass.tweenAlpha(RefreshTextrue, RefreshTextrue.GetComponent<UISprite>().color, 0, 0.7f, null, true);
     }
 
     /// <summary>
