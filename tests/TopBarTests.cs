@@ -227,4 +227,13 @@ public class TopBarTests : SceneTest
         Run("wait 0.5");
         Assert.Equal(0.999f, Get<UIScrollBar>("Detectioner_ShowGroud/ScrollBar").alpha);
     }
+
+    [Fact]
+    public void MouseEnter_TheHoveredItemGetsTheBackground()
+    {
+        Run("frames 1\nhover CenterTips/Item2 on");
+        Assert.Equal(new Vector3(0, -30, 0), Obj("CenterTips/BGPanel").transform.localPosition);
+        Run("hover CenterTips/Item2 off\nhover CenterTips/Item1 on");
+        Assert.Equal(Vector3.zero, Obj("CenterTips/BGPanel").transform.localPosition);
+    }
 }

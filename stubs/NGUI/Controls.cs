@@ -1,5 +1,8 @@
 // Stand-in for NGUI 3.x controls (UIButton, UIToggle, UIInput, UIProgressBar, UIScrollBar, UIPanel,
-// UIScrollView, UIRoot, UIEventTrigger), written from the callers in src/: state only, nothing is drawn.
+// UIScrollView, UIRoot, UIEventTrigger, EventDelegate), written from the callers in src/: state only, nothing is drawn.
+using System;
+using System.Collections.Generic;
+using System.Reflection;
 using UnityEngine;
 
 /// <summary>A button; only its normal sprite is used. Setting it shows it on the button's UISprite.</summary>
@@ -188,7 +191,43 @@ public class UIRoot : MonoBehaviour
 {
 }
 
-/// <summary>Forwards NGUI events to inspector-set callbacks; the code only destroys it.</summary>
+/// <summary>Forwards NGUI events to inspector-set callbacks; only the hover ones are used (MouseEnter in the scene).</summary>
 public class UIEventTrigger : MonoBehaviour
 {
+    public List<EventDelegate> onHoverOver = new List<EventDelegate>();
+    public List<EventDelegate> onHoverOut = new List<EventDelegate>();
+
+    void OnHover(bool isOver)
+    {
+        if (!UICamera.IsColliderEnabled(gameObject)) return;
+        EventDelegate.Execute(isOver ? onHoverOver : onHoverOut);
+    }
+}
+
+/// <summary>An inspector-set callback: a method without parameters of a MonoBehaviour.</summary>
+public class EventDelegate
+{
+    public MonoBehaviour target;
+    public string methodName;
+
+    public EventDelegate(MonoBehaviour target, string methodName)
+    {
+        this.target = target;
+        this.methodName = methodName;
+    }
+
+    public bool Execute()
+    {
+        if (target == null) return false;
+        MethodInfo m = target.GetType().GetMethod(methodName, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, Type.EmptyTypes, null);
+        if (m == null) return false;
+        m.Invoke(target, null);
+        return true;
+    }
+
+    public static void Execute(List<EventDelegate> list)
+    {
+        if (list == null) return;
+        foreach (EventDelegate del in list.ToArray()) if (del != null) del.Execute();
+    }
 }

@@ -84,6 +84,13 @@ namespace UnityEngine
             }
             foreach (Pending p in refs)
             {
+                // an NGUI event list (List<EventDelegate>) takes "@path:Method": that method of a MonoBehaviour on the object
+                string method = null;
+                if (MemberType(p.member) == typeof(List<EventDelegate>))
+                {
+                    method = p.path.Substring(p.path.LastIndexOf(':') + 1);
+                    p.path = p.path.Substring(0, p.path.LastIndexOf(':'));
+                }
                 GameObject target = null;
                 foreach (GameObject r in roots)
                 {
@@ -96,6 +103,9 @@ namespace UnityEngine
                 Type mt = MemberType(p.member);
                 object value = mt.IsAssignableFrom(typeof(GameObject)) ? (object)target : target.GetComponent(mt);
                 if (mt == typeof(Transform)) value = target.transform;
+                if (method != null)
+                    foreach (MonoBehaviour b in target.GetComponents<MonoBehaviour>())
+                        if (b.GetType().GetMethod(method) != null) { value = new List<EventDelegate> { new EventDelegate(b, method) }; break; }
                 SetMember(p.target, p.member, value);
             }
             return roots;
