@@ -86,7 +86,7 @@ namespace UnityEngine
         public static Vector3 RotateTowards(Vector3 current, Vector3 target, float maxRadiansDelta, float maxMagnitudeDelta)
         {
             float cm = current.magnitude, tm = target.magnitude;
-            if (cm < 1e-6f || tm < 1e-6f) return MoveTowards(current, target, maxMagnitudeDelta);
+            if (cm < 1e-5f || tm < 1e-5f) return MoveTowards(current, target, maxMagnitudeDelta);
             float angle = Angle(current, target) * Mathf.Deg2Rad;
             float t = angle < 1e-6f ? 1f : Math.Min(1f, maxRadiansDelta / angle);
             Vector3 dir = Slerp(current.normalized, target.normalized, t).normalized;

@@ -191,6 +191,7 @@ public class PathPanel : MonoBehaviour {
                         if (Singleton.Instance.routeInfo[i].RoutePoints.Count > 1)
                         {
                             HiddenPanel();
+                            LeftBtnManager.Instance.Routeid = Singleton.Instance.routeInfo[i].RouteId;
                             LeftBtnManager.Instance.SwitchRouteManager(false);
                             if (Singleton.Instance.Model.Equals("02"))
                             {

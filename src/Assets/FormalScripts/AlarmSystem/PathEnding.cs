@@ -81,7 +81,7 @@ public class PathEnding : MonoBehaviour {
             {
                 People.transform.LookAt(Singleton.Instance.TextureNode[0][1].transform.position);    //根据井下head位置设置凿眼工人朝向
             }
-            else if (Singleton.Instance.TextureNode.Count > 0)
+            else if (Singleton.Instance.TextureNode.Count > 1)
             {
                 People.transform.LookAt(Singleton.Instance.TextureNode[1][0].transform.position);  //根据井上head位置设置凿眼工人朝向
             }
