@@ -220,6 +220,28 @@ public class PatrolTests : SceneTest
     }
 
     [Fact]
+    public void NodeArrival_DuringAModelPopUp_OpensWhenThatCloses()
+    {
+        OpenRouteList();
+        // a risk point that comes within 10 units on the very frame the walker reaches the middle point
+        Run("send Main AllRiskInfo {\"infoList\":[{\"AutoId\":5,\"location3d\":\"29.45@0.6@0\",\"RiskPointName\":\"风险5\",\"RiskLevel\":\"一级\"}]}");
+        PlayRow("r1");
+        Run("click PointTogs_BG/Patrol_Btn\nwait 3");
+        Fast();
+        Until(() => GameObject.Find("RiskPointInfo|5|1#remove") != null, 20);
+        Assert.InRange(Walker().x, 19.4f, 19.7f);
+        Assert.True(Singleton.Instance.showBackGround.activeSelf);
+        Assert.False(Shown("Detectioner_ShowGroud"));
+        Until(() => Shown("Detectioner_ShowGroud"), 5);
+        Assert.False(Singleton.Instance.showBackGround.activeSelf);
+        Assert.Equal("中点", Text("Detectioner_ShowGroud/PointName"));
+        Assert.Equal("0  米/秒", Text("Pathing/VisitatorialSpeedData"));
+        Run("wait 0.5\nclick Detectioner_ShowGroud/JiXu\nwait 0.5");
+        Assert.Equal("6  米/秒", Text("Pathing/VisitatorialSpeedData"));
+        NoErrors();
+    }
+
+    [Fact]
     public void NearbyModels_EachPopsUpForThreeSeconds_ThenTheNext_ThenTheWalkGoesOn()
     {
         Patrol("r1");
