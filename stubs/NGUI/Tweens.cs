@@ -18,7 +18,6 @@ public abstract class UITweener : MonoBehaviour
     float mDirection = 1f;
 
     /// <summary>The current factor, 0 (from) .. 1 (to).</summary>
-    public float tweenFactor { get { return mFactor; } }
 
     void Start()
     {

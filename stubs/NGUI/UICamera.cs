@@ -67,13 +67,6 @@ public class UICamera : MonoBehaviour
         else Notify(go, "OnHover", false);
     }
 
-    /// <summary>A mouse button goes down (pressed) or up on go.</summary>
-    public static void SimulatePress(GameObject go, bool pressed, int touchID)
-    {
-        currentTouchID = touchID;
-        Notify(go, "OnPress", pressed);
-    }
-
     /// <summary>A left drag starting on go and moving by delta (no click follows a drag).</summary>
     public static void SimulateDrag(GameObject go, Vector2 delta)
     {

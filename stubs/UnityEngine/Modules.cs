@@ -23,7 +23,6 @@ namespace UnityEngine
         public static float time { get { return (float)now; } }
         public static float realtimeSinceStartup { get { return (float)now; } }
         public static int frameCount { get; private set; }
-        public static float timeScale = 1;
         internal static void Advance() { now += Step; frameCount++; }
         internal static void Reset() { now = 0; frameCount = 0; }
     }
@@ -54,7 +53,6 @@ namespace UnityEngine
         public static bool GetKeyDown(KeyCode k) { return keysDown.Contains(k); }
         public static bool GetKeyUp(KeyCode k) { return keysUp.Contains(k); }
         public static bool anyKey { get { return keys.Count > 0 || held[0] || held[1] || held[2]; } }
-        public static bool anyKeyDown { get { return keysDown.Count > 0 || down[0] || down[1] || down[2]; } }
         public static float GetAxis(string name)
         {
             float v;
@@ -116,8 +114,6 @@ namespace UnityEngine
     public class Camera : Behaviour
     {
         public float fieldOfView = 60;
-        public float nearClipPlane = 0.3f;
-        public float farClipPlane = 1000;
         public bool orthographic;
         public float orthographicSize = 5;
         public CameraClearFlags clearFlags = CameraClearFlags.Skybox;
@@ -183,9 +179,6 @@ namespace UnityEngine
         internal override Vector3 BoxCenter { get { return center; } }
         internal override Vector3 BoxSize { get { return size; } }
     }
-    public class SphereCollider : Collider { }
-    public class MeshCollider : Collider { }
-    public class CapsuleCollider : Collider { }
 
     public struct RaycastHit
     {
@@ -276,7 +269,6 @@ namespace UnityEngine
     {
         static readonly string[] names = { "Default", "TransparentFX", "Ignore Raycast", "", "Water", "UI", "", "", "Points" };
         public static int NameToLayer(string name) { return Array.IndexOf(names, name); }
-        public static string LayerToName(int layer) { return layer >= 0 && layer < names.Length ? names[layer] : ""; }
     }
 
     public class Shader : Object
@@ -291,16 +283,10 @@ namespace UnityEngine
         public Material(Shader shader) { this.shader = shader; name = shader == null ? "" : shader.name; }
         public Material(Material source) { shader = source.shader; color = source.color; mainTexture = source.mainTexture; name = source.name; }
         public void SetColor(string propertyName, Color c) { if (propertyName == "_Color") color = c; }
-        public Color GetColor(string propertyName) { return color; }
     }
     public class Renderer : Behaviour
     {
         Material[] mats;
-        public Material sharedMaterial
-        {
-            get { return Mats[0]; }
-            set { mats = new Material[] { value }; }
-        }
         Material[] Mats { get { if (mats == null) mats = new Material[] { new Material((Shader)null) { name = "Default-Material" } }; return mats; } }
         /// <summary>The renderer's own material.</summary>
         public Material material { get { return Mats[0]; } set { mats = new Material[] { value }; } }
@@ -367,7 +353,6 @@ namespace UnityEngine
         public string text = "";
         public Color color = Color.white;
         public int fontSize;
-        public float characterSize = 1;
     }
 
     public class LineRenderer : Renderer
@@ -375,13 +360,11 @@ namespace UnityEngine
         public Color startColor = Color.white, endColor = Color.white;
         public float startWidth = 1, endWidth = 1;
         Vector3[] points = new Vector3[0];
-        public bool useWorldSpace = true;
         public int positionCount { get { return points.Length; } }
         public void SetColors(Color start, Color end) { startColor = start; endColor = end; }
         public void SetWidth(float start, float end) { startWidth = start; endWidth = end; }
         public void SetVertexCount(int count) { Array.Resize(ref points, count); }
         public void SetPosition(int index, Vector3 p) { points[index] = p; }
-        public Vector3 GetPosition(int index) { return points[index]; }
         internal override Component CloneFor(GameObject go)
         {
             LineRenderer l = (LineRenderer)base.CloneFor(go);
@@ -427,7 +410,6 @@ namespace UnityEngine
         {
             if (ExternalCalled != null) ExternalCalled(functionName, args);
         }
-        public static bool isPlaying { get { return true; } }
     }
 
     public static class Debug
@@ -435,7 +417,6 @@ namespace UnityEngine
         internal static event Action<string> Logged;
         static void Write(string s) { if (Logged != null) Logged(s); else Console.WriteLine("Log: " + s); }
         public static void Log(object message) { Write(message == null ? "Null" : message.ToString()); }
-        public static void LogWarning(object message) { Write("Warning: " + message); }
         public static void LogError(object message) { Write("Error: " + message); }
         public static void LogException(Exception e) { Write("Exception: " + e.GetType().Name + ": " + e.Message + " " + FirstFrame(e)); }
         static string FirstFrame(Exception e)
@@ -484,7 +465,7 @@ namespace UnityEngine
     }
 
     /// <summary>Downloads: file:// from disk, http(s) through HttpClient.</summary>
-    public class WWW : IDisposable
+    public class WWW
     {
         static readonly HttpClient client = new HttpClient { Timeout = TimeSpan.FromSeconds(10) };
         Task<byte[]> task;
@@ -529,6 +510,5 @@ namespace UnityEngine
                 return t;
             }
         }
-        public void Dispose() { }
     }
 }

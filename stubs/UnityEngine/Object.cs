@@ -62,7 +62,6 @@ namespace UnityEngine
 
         public static void Destroy(Object obj) { Player.Destroy(obj); }
         public static void Destroy(Object obj, float t) { Player.Destroy(obj); }
-        public static void DestroyImmediate(Object obj) { Player.DestroyNow(obj); }
     }
 
     public class GameObject : Object
@@ -208,11 +207,6 @@ namespace UnityEngine
         {
             return Player.Find(name, false);
         }
-        public static GameObject FindWithTag(string tag)
-        {
-            foreach (GameObject go in Player.AllObjects(false)) if (go.tag == tag) return go;
-            return null;
-        }
     }
 
     public class Component : Object
@@ -265,7 +259,6 @@ namespace UnityEngine
                 }
             }
         }
-        public bool isActiveAndEnabled { get { return enabledValue && gameObject != null && gameObject.activeInHierarchy; } }
     }
 
     public class YieldInstruction { }
@@ -274,7 +267,6 @@ namespace UnityEngine
         internal float seconds;
         public WaitForSeconds(float seconds) { this.seconds = seconds; }
     }
-    public class WaitForEndOfFrame : YieldInstruction { }
     public sealed class Coroutine : YieldInstruction
     {
         internal readonly Stack<IEnumerator> stack = new Stack<IEnumerator>();
@@ -324,7 +316,6 @@ namespace UnityEngine
         public void CancelInvoke() { Player.CancelInvoke(this, null); }
         public void CancelInvoke(string methodName) { Player.CancelInvoke(this, methodName); }
         public bool IsInvoking(string methodName) { return Player.IsInvoking(this, methodName); }
-        public static void print(object message) { Debug.Log(message); }
 
         internal override Component CloneFor(GameObject go)
         {
