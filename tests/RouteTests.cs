@@ -71,13 +71,9 @@ public class RouteTests : SceneTest
         Assert.Equal("请选择负责人", Text("AddPanel/PersonName"));
         FillAddForm("新的巡检路线", "消防", "p2", "从主井到选煤厂");
         Assert.Equal("李四", Text("AddPanel/PersonName"));
-        // the colour sliders recolour the swatch (and the line) at once
-        Run("click AddPanel/ColorPanel/ColorBlock");
-        Get<UIScrollBar>("AddPanel/ColorPanel/ColorBlock/R_line").value = 0.2f;
-        Get<UIScrollBar>("AddPanel/ColorPanel/ColorBlock/G_line").value = 0.4f;
-        Get<UIScrollBar>("AddPanel/ColorPanel/ColorBlock/B_line").value = 0.6f;
-        Run("drag AddPanel/ColorPanel/ColorBlock/R_line/R_kuai 5 0");
-        Assert.Equal(new Color(0.2f, 0.4f, 0.6f, 1), Get<UISprite>("AddPanel/ColorPanel/ColorBlock").color);
+        // dragging the R slider's handle left (from the full end of the 200-long bar) lowers R in the swatch at once
+        Run("click AddPanel/ColorPanel/ColorBlock\ndrag AddPanel/ColorPanel/ColorBlock/R_line/R_kuai -60 0");
+        Assert.Equal(new Color(0.7f, 1, 1, 1), Get<UISprite>("AddPanel/ColorPanel/ColorBlock").color);
 
         Run("click AddPanel/AddRoute\nwait 1\ndblclick dimian\nwait 1");
         Assert.Equal(1, Nodes());
@@ -92,7 +88,7 @@ public class RouteTests : SceneTest
         Run("click Point_ShowGroud/determine\nwait 1\nclick LeftBtn_B\nwait 1\nclick AddPanel/determine\nwait 1");
 
         string call = Last("AddRoute");
-        Assert.StartsWith("AddRoute(1, 3, 新的巡检路线, 从主井到选煤厂, 0.200, 0.400, 0.600, 1.000, p2, [{\"PointName\":\"主井口\",\"PointDescribe\":\"主井口东侧\","
+        Assert.StartsWith("AddRoute(1, 3, 新的巡检路线, 从主井到选煤厂, 0.700, 1.000, 1.000, 1.000, p2, [{\"PointName\":\"主井口\",\"PointDescribe\":\"主井口东侧\","
             + "\"PointNum\":\"1\",\"location3d\":\"" + location.Replace(",", "@") + "\",\"PointIsShowInfo\":\"true\"},{\"PointName\":\"\",", call);
         Assert.Contains("\"PointNum\":\"2\"", call);
         Assert.Equal("GetListRoute()", Calls().Last());

@@ -154,9 +154,25 @@ public class UIProgressBar : MonoBehaviour
     }
 }
 
-/// <summary>A scroll bar (a progress bar whose foreground is the handle).</summary>
+/// <summary>A scroll bar (a progress bar whose foreground is the handle). Its length is the background's width:
+/// dragging the handle along it moves the value (0 at the left end, 1 at the right) and the handle with it.</summary>
 public class UIScrollBar : UIProgressBar
 {
+    void Start()
+    {
+        if (foregroundWidget == null || backgroundWidget == null) return;
+        UIEventListener handle = UIEventListener.Get(foregroundWidget.gameObject);
+        // ahead of the handle's own listeners (set in their scripts' Start), so that they read the new value
+        handle.onDrag = OnDragHandle + handle.onDrag;
+    }
+
+    void OnDragHandle(GameObject go, Vector2 delta)
+    {
+        float length = backgroundWidget.width;
+        value += delta.x / (length * transform.lossyScale.x);
+        Transform t = foregroundWidget.transform;
+        t.localPosition = new Vector3((value - 0.5f) * length, t.localPosition.y, t.localPosition.z);
+    }
 }
 
 /// <summary>A clipping panel. Scrolling moves the transform one way and clipOffset the other.</summary>
