@@ -53,6 +53,7 @@ public class TopBarTests : SceneTest
         Assert.Equal(0, Obj("ShowBackGround/panel02/ScrollView").transform.childCount);
         Assert.Equal(0, Colour("RightBtn_UI/BtnBackGround/CameraInfo/Checkmark").a);
         Run("wait 1.1");
+        Assert.InRange(Obj("RefreshBG_Parent/RefreshTextrue").transform.eulerAngles.z, 10, 350); // the icon spins while the page reloads
         Color icon = Colour("RefreshBG_Parent/RefreshTextrue");
         Assert.Equal(new Color(1, 1, 1, icon.a), icon);
         Assert.InRange(icon.a, 0.01f, 0.99f);

@@ -36,7 +36,8 @@ namespace DG.Tweening
                 () => setter(endValue)));
         }
 
-        /// <summary>Rotation to euler angles; each axis turns the short way (DOTween's RotateMode.Fast).</summary>
+        /// <summary>Rotation to euler angles; each axis turns the short way (DOTween's RotateMode.Fast): a change of over
+        /// half a turn goes round the other way, one turn less, so an end value beyond a full turn still turns (-1080° turns -720°).</summary>
         public static Tweener To(DOGetter<Quaternion> getter, DOSetter<Quaternion> setter, Vector3 endValue, float duration)
         {
             Vector3 start = Vector3.zero;
@@ -63,7 +64,6 @@ namespace DG.Tweening
 
         private static float ShortAngle(float diff)
         {
-            diff %= 360f;
             if (diff > 180f) diff -= 360f;
             else if (diff < -180f) diff += 360f;
             return diff;

@@ -101,6 +101,7 @@ namespace UnityEngine
                 case "mouse": Input.SetMouse(F(w[0]), F(w[1])); return;
                 case "button": Input.SetButton(int.Parse(w[0]), w[1] == "down"); return;
                 case "key": Input.SetKey((KeyCode)Enum.Parse(typeof(KeyCode), w[0]), w[1] == "down"); return;
+                case "screen": Screen.SetResolution(int.Parse(w[0]), int.Parse(w[1]), Screen.fullScreen); return;
                 case "axis": Input.SetAxis(rest.Substring(0, rest.LastIndexOf(' ')).Trim(), F(w[w.Length - 1])); return;
                 case "show": Show(Target(rest, 0, out _)); return;
                 case "tree": Tree(Target(rest, 0, out _).transform, 0); return;
@@ -226,7 +227,7 @@ namespace UnityEngine
 
         // ---- show and tree ----
         static readonly string[] shown = { "text", "spriteName", "normalSprite", "color", "alpha", "width", "height", "mainTexture", "value",
-            "fieldOfView", "orthographicSize", "cullingMask", "clearFlags", "orthographic", "enabled", "isTrigger", "size", "positionCount", "to", "from" };
+            "fieldOfView", "orthographicSize", "cullingMask", "clearFlags", "orthographic", "enabled", "isTrigger", "size", "positionCount", "startColor", "endColor", "flashing", "to", "from" };
 
         public static void Show(GameObject go)
         {
@@ -263,6 +264,7 @@ namespace UnityEngine
                 else if (v is IFormattable) v = ((IFormattable)v).ToString(null, CultureInfo.InvariantCulture);
                 b.Append(' ').Append(n == "currentState" ? "state" : n).Append('=').Append(v);
             }
+            if (c is Animator) foreach (KeyValuePair<string, int> p in ((Animator)c).ints) b.Append(' ').Append(p.Key).Append('=').Append(p.Value);
             return b.ToString();
         }
 

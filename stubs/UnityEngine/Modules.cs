@@ -375,7 +375,7 @@ namespace UnityEngine
 
     public class Animator : Behaviour
     {
-        Dictionary<string, int> ints = new Dictionary<string, int>();
+        internal Dictionary<string, int> ints = new Dictionary<string, int>();
         public void SetInteger(string name, int value) { ints[name] = value; }
         public int GetInteger(string name) { int v; return ints.TryGetValue(name, out v) ? v : 0; }
         internal override Component CloneFor(GameObject go)
