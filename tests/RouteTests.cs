@@ -138,6 +138,20 @@ public class RouteTests : SceneTest
     }
 
     [Fact]
+    public void Edit_AfterAFailedCheck_ADoubleClickMovesOnlyThePointInThePanel()
+    {
+        OpenList("04");
+        Run("click RouteManager/ScrollView/r1/edit,r1\nwait 1\nclick EditPanel/EditRoute\nwait 1\nclick 2\nwait 1");
+        Run("type Point_ShowGroud/Point_Name -\nclick Point_ShowGroud/determine\nwait 1");
+        Assert.Equal("路线点名称不能为空,请输入路线点名称", Tip());
+        Run("click 0\nwait 1\ndblclick dimian\nwait 1");
+        Assert.Equal("1", Text("Point_ShowGroud/Num"));
+        Assert.NotEqual(new Vector3(-5, 0.5f, 5), Obj("0").transform.position);
+        Assert.Equal(new Vector3(5, 0.5f, -5), Obj("2").transform.position);
+        NoErrors();
+    }
+
+    [Fact]
     public void DeletePoint_RightClickAndConfirm_RemovesTheNodeAndRenumbers()
     {
         OpenList("04");

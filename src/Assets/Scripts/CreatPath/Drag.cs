@@ -97,6 +97,10 @@ public class Drag : MonoBehaviour {
             if (!lineNode.name.Equals(this.gameObject.name)) {
                 lineNode.GetComponent<BoxCollider>().enabled = false;
                 lineNode.GetComponent<LineRenderer>().enabled = true;
+                //双击移动只留给当前点！
+                if (lineNode.GetComponent<DoubleButton>() != null) {
+                    Destroy(lineNode.GetComponent<DoubleButton>());
+                }
             }
         }
         //处理界面上的可修改状态
