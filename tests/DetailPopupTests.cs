@@ -9,9 +9,10 @@ public class DetailPopupTests : SceneTest
 {
     const string BG = "UI Root/UIParentPanel/ShowPanel_UI/ShowBackGround/";
 
-    // The page's records, two a type (one line each: a `send` takes the rest of its line).
+    // The page's records, two a type, a third device without images (one line each: a `send` takes the rest of its line).
     const string Devices = "AllDeviceInfo {\"infoList\":[{\"AutoId\":11,\"location3d\":\"10@0@20\",\"DeviceInfoId\":\"d1\",\"DeviceName\":\"锅炉一号\",\"DeviceSysNum\":\"ABCDEFGHIJKLMNOPQRSTUVWXYZ01\",\"DevicePrincipald\":\"张三\",\"DeviceSpecifications\":\"规格A\",\"DeviceManufacture\":\"太原重工\",\"DeviceLocation\":\"主井口\",\"DevicePurchaseDate\":\"2017-03-05 10:20:30\",\"DeviceFirstUseDate\":\"\",\"DeviceExpirationDate\":\"2020-01-01T00:00:00\",\"DeviceState\":\"正常\",\"Principal\":\"李四\",\"PrincipalTel\":\"123\",\"DeviceImgPath\":\"dev11.png\",\"DeviceField3\":\"qr11.png\"},"
-        + "{\"AutoId\":12,\"location3d\":\"30@0@40\",\"DeviceInfoId\":\"d2\",\"DeviceName\":\"一二三四五六七八九十一二三四五六七八九十\",\"DeviceNum\":\"null\",\"DeviceState\":\"停用\",\"DeviceImgPath\":\"missing.png\",\"DeviceField3\":\"missing-qr.png\"}]}";
+        + "{\"AutoId\":12,\"location3d\":\"30@0@40\",\"DeviceInfoId\":\"d2\",\"DeviceName\":\"一二三四五六七八九十一二三四五六七八九十\",\"DeviceNum\":\"null\",\"DeviceState\":\"停用\",\"DeviceImgPath\":\"missing.png\",\"DeviceField3\":\"missing-qr.png\"},"
+        + "{\"AutoId\":13,\"location3d\":\"50@0@60\",\"DeviceName\":\"无图设备\",\"DeviceImgPath\":\"\",\"DeviceField3\":\"\"}]}";
     const string Hidden = "AllHiddenInfo {\"infoList\":[{\"AutoId\":21,\"location3d\":\"-20@0@0\",\"HiddenDangerInfoId\":\"HD1\",\"Name\":\"皮带跑偏\",\"HiddenDangerLevel\":\"一般隐患\",\"HiddenDangerState\":\"整改中\",\"InspectionDate\":\"2018-05-06 12:00:00\",\"Principal\":\"王五\",\"PrincipalTel\":\"555\"},"
         + "{\"AutoId\":22,\"location3d\":\"-30@0@10\",\"HiddenDangerInfoId\":\"HD2\",\"Name\":\"顶板离层\",\"HiddenDangerLevel\":\"重大隐患\",\"HiddenDangerState\":\"待整改\",\"InspectionDate\":\"2018-06-07 12:00:00\"}]}";
     const string Rectifications = "AllHiddenDangerRectificatio {\"infoList\":[{\"AutoId\":31,\"HiddenDangerInfoId\":\"HD1\",\"RectificatioIdNum\":1,\"RectificatioIdType\":\"等待整改\",\"CreateDate\":\"2018-05-06 12:30:45\"},"
@@ -124,6 +125,11 @@ public class DetailPopupTests : SceneTest
         Assert.True(Shown("panel01"));
         Assert.Null(Tex("p1-1/Scroll View1/QrCode"));
         ClickIcon("panel01/ScrollView", 1, 1);
+        Assert.Equal("暂无图片", Tex("p1-1/Scroll View1/ImgBox/DeviceImg"));
+        Assert.Equal("暂无图片", Tex("p1-1/Scroll View1/QrCode"));
+        // no image paths at all: the blank image, not another device's photo
+        Run("click " + BG + "p1-1/Close");
+        ClickIcon("panel01/ScrollView", 2, 1);
         Assert.Equal("暂无图片", Tex("p1-1/Scroll View1/ImgBox/DeviceImg"));
         Assert.Equal("暂无图片", Tex("p1-1/Scroll View1/QrCode"));
         NoErrors();

@@ -96,7 +96,7 @@ public class MouseDown1_1 : MonoBehaviour
 
                     for (int i = 0; i < Singleton.Instance.deviceTextureList.Count; i++)
                     {
-                        if (Singleton.Instance.deviceTextureList[i].name.Contains(item.DeviceImgPath))
+                        if (!string.IsNullOrEmpty(item.DeviceImgPath) && Singleton.Instance.deviceTextureList[i].name.Contains(item.DeviceImgPath))
                         {
                             DeviceImg.GetComponent<UITexture>().mainTexture = Singleton.Instance.deviceTextureList[i];
                         }
@@ -108,7 +108,7 @@ public class MouseDown1_1 : MonoBehaviour
 
                     for (int i = 0; i < Singleton.Instance.deviceTextureList.Count; i++)
                     {
-                        if (Singleton.Instance.deviceTextureList[i].name.Contains(item.DeviceField3))
+                        if (!string.IsNullOrEmpty(item.DeviceField3) && Singleton.Instance.deviceTextureList[i].name.Contains(item.DeviceField3))
                         {
                             DeviceQrCode.GetComponent<UITexture>().mainTexture = Singleton.Instance.deviceTextureList[i];
                         }
