@@ -255,6 +255,7 @@ public class PatrolTests : SceneTest
         Assert.Equal(-215f, Singleton.Instance.showBackGround.transform.localPosition.y);
         Assert.Equal("泵A", Text("pp1/Scroll View1/DeviceName"));
         Assert.Equal("CameraStateLock", CameraState());
+        Assert.False(Obj("gongren").transform.Find("Camera").gameObject.activeSelf);
         Run("wait 2");
         Assert.Equal(at, Walker());
         Until(() => GameObject.Find("DeviceInfo|2|#remove") != null, 2);
@@ -268,6 +269,7 @@ public class PatrolTests : SceneTest
         Assert.Equal("0.6  米/秒", Text("Pathing/VisitatorialSpeedData"));
         Assert.Equal("CameraStatePatrol", CameraState());
         Assert.True(Walker().x > at.x);
+        Assert.True(Obj("gongren").transform.Find("Camera").gameObject.activeSelf);
         NoErrors();
     }
 

@@ -77,6 +77,7 @@ public class CameraStatePatrol : CameraStateBase
     public override void OnExit()
     {
         base.OnExit();
+        m_camera.gameObject.SetActive(false);
 
         if (upZiTi != null)
         {
