@@ -123,7 +123,7 @@ public class PageDataTests : SceneTest
 
     [Theory]
     [InlineData("{\"infoList\":[{\"AutoId\":1,", "json反序列化出错", "获取的json数据为：{\"infoList\":[{\"AutoId\":1,   DeviceInfo类型的数据出错：数据为第1条")]
-    [InlineData("{\"infoList\":[{\"AutoId\":2,\"location3d\":\"a@b@c\"}]}", "类型为：DeviceInfo的数据出错；", "  Json数据为：")]
+    [InlineData("{\"infoList\":[{\"AutoId\":2,\"location3d\":\"a@b@c\"}]}", "类型为：DeviceInfo的数据出错；  Json数据为：System.FormatException", "")]
     public void B1_ABadRecordGivesTheErrorTextAndNoException(string json, string start, string end)
     {
         Run("frames 1\nsend Main AllDeviceInfo " + json + "\nframes 1");

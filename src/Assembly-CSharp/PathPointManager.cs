@@ -200,6 +200,7 @@ public class PathPointManager : MonoBehaviour {
         }
         if (Switch.GetComponent<UILabel>().text.Equals("是"))
         {
+            EditInfo.Clear();
             EditInfo.Add(Name.GetComponent<UILabel>());
             EditInfo.Add(describe.GetComponent<UILabel>());
             if (LeftBtnManager.Instance.YesAndNoSave(EditInfo, 2))
@@ -466,9 +467,9 @@ public class PathPointManager : MonoBehaviour {
         Num.GetComponent<UILabel>().text = string.Empty;
         location.GetComponent<UILabel>().text = string.Empty;
         Switch.GetComponent<UILabel>().text = "否";
-        if (describe.GetComponent<BoxCollider>() != null)
+        if (PointdescribeBOX.GetComponent<BoxCollider>() != null)
         {
-            Destroy(describe.GetComponent<BoxCollider>());
+            Destroy(PointdescribeBOX.GetComponent<BoxCollider>());
         }
         if (Name.GetComponent<BoxCollider>() != null)
         {

@@ -126,7 +126,9 @@ public class RouteEditPanel : MonoBehaviour {
                         Name.gameObject.AddComponent<BoxCollider>().size = new Vector3(Name.width + 5, Name.height + 5, 0);
                     }
                     Type.text = info.RouteType;//巡检类型  
-                    Type.gameObject.AddComponent<BoxCollider>().size = new Vector3(Type.width + 5, Type.height + 5, 0);
+                    if (Type.gameObject.GetComponent<BoxCollider>() == null) {
+                        Type.gameObject.AddComponent<BoxCollider>().size = new Vector3(Type.width + 5, Type.height + 5, 0);
+                    }
                     Describe.text = info.RouteDescribe;//巡检描述  
                     DescribeBox.GetComponent<UIInput>().value = info.RouteDescribe;//巡检描述  输入框
                     this.Invoke("ShowDescribe", 0.3f);
@@ -138,7 +140,9 @@ public class RouteEditPanel : MonoBehaviour {
                         PersonName.gameObject.AddComponent<BoxCollider>().size = new Vector3(PersonName.width + 5, PersonName.height + 5, 0);
                     }
                     State.text = info.RouteState;//巡检状态  
-                    State.gameObject.AddComponent<BoxCollider>().size = new Vector3(State.width + 5, State.height + 5, 0);
+                    if (State.gameObject.GetComponent<BoxCollider>() == null) {
+                        State.gameObject.AddComponent<BoxCollider>().size = new Vector3(State.width + 5, State.height + 5, 0);
+                    }
                     RoutePositions = info.RoutePosition;//井上井下
 
                     ColorBlock.color = LeftBtnManager.Instance.ConversionColor(info.RouteColor);//颜色 
@@ -354,6 +358,7 @@ public class RouteEditPanel : MonoBehaviour {
     //save
     private void Determine_OnClick(GameObject go) {
         //检查信息是否为空
+        EditInfo.Clear();
         EditInfo.Add(Name);
         EditInfo.Add(PersonName);
         EditInfo.Add(Type);

@@ -55,7 +55,7 @@ public class CameraStateRoaming : CameraStateBase
         {            
             if (transform.position.y > FactoryModel.transform.localPosition.y + dimian.transform.localPosition.y)
             {
-                if (upGrounds.Count > 1)
+                if (upGrounds.Count > 0)
                 {
                     AroundTarget = upGrounds[Random.Range(0, upGrounds.Count)].transform.position;
                     transform.position = AroundTarget + Vector3.forward * upDistance + Vector3.up * upHeight;
@@ -68,7 +68,7 @@ public class CameraStateRoaming : CameraStateBase
             }
             else
             {
-                if (downGrounds.Count > 1)
+                if (downGrounds.Count > 0)
                 {
                     AroundTarget = downGrounds[Random.Range(0, downGrounds.Count)].transform.position;
                     transform.position = AroundTarget + Vector3.forward * downDistance + Vector3.up *downHeight;
@@ -82,7 +82,7 @@ public class CameraStateRoaming : CameraStateBase
             return;
         }
 
-        if (upGrounds.Count > 1)
+        if (upGrounds.Count > 0)
         {
             AroundTarget= upGrounds[Random.Range(0, upGrounds.Count)].transform.position;
             transform.position = AroundTarget + Vector3.forward * upDistance + Vector3.up * upHeight;

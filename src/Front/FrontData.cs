@@ -169,13 +169,13 @@ public class FrontData
             }
 
         }
-        catch (Exception)
+        catch (Exception e)
         {
             GameObject cc = new GameObject();
             cc.GetComponent<Transform>().position = new Vector3(50, 20 + (aaa * 2), 0);
             cc.AddComponent<TextMesh>();
             cc.GetComponent<TextMesh>().color = Color.green;
-            cc.GetComponent<TextMesh>().text = "类型为：" + pType + "的数据出错；  Json数据为：";
+            cc.GetComponent<TextMesh>().text = "类型为：" + pType + "的数据出错；  Json数据为：" + e;
             aaa++;
         }
     }

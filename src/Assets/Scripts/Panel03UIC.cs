@@ -64,7 +64,7 @@ public class Panel03UIC : MonoBehaviour {
                     name.GetComponent<UILabel>().text = Singleton.Instance.JieDuan(Item.name, name.GetComponent<UILabel>()); ;
                     //级别
                     GameObject sbbh = createObject.CreateLabel("Prefabs/Mylabel", items.transform, 150, 60, Vector3.one * 0.35f, Vector3.right * 60f, 36, NGUIText.Alignment.Center);
-                    sbbh.GetComponent<UILabel>().text = Singleton.Instance.JieDuan(Item.HiddenDangerLevel.Substring(0,2), sbbh.GetComponent<UILabel>());//取前两位
+                    sbbh.GetComponent<UILabel>().text = Singleton.Instance.JieDuan(Item.HiddenDangerLevel.Substring(0,Mathf.Min(2, Item.HiddenDangerLevel.Length)), sbbh.GetComponent<UILabel>());//取前两位
                     //状态
                     GameObject sbxh = createObject.CreateLabel("Prefabs/Mylabel", items.transform, 220, 60, Vector3.one * 0.35f, Vector3.right * 144f, 36, NGUIText.Alignment.Center);
                     sbxh.GetComponent<UILabel>().text = Singleton.Instance.JieDuan(Item.HiddenDangerState, sbxh.GetComponent<UILabel>());

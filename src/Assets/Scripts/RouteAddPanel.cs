@@ -337,6 +337,7 @@ public class RouteAddPanel : MonoBehaviour {//新增路线界面
     /// </summary>
     /// <param name="go"></param>
     void Determine_OnClick(GameObject go) {
+        EditInfo.Clear();
         EditInfo.Add(Name);
         EditInfo.Add(PersonName);
         EditInfo.Add(Type);

@@ -87,7 +87,7 @@ public class PointPrefabs : MonoBehaviour {
     {
         for (int i = 0; i < list.Count; i++)
         {
-            if (list[i].name.Contains(name))
+            if (list[i].name.EndsWith(name))
             {
                 TimerClass.Get(gameObject).ShowMonitoringTexture(0.8f, 0,list[i], ShowTexture, FunctionType.ShowMonitoringTexture);
             }
