@@ -39,7 +39,7 @@ public class Panel4LevelUic : MonoBehaviour
         {
             for (int i = 0; i < Singleton.Instance.monitoringTextureList.Count; i++)
             {
-                if (Singleton.Instance.monitoringTextureList[i].name.Contains(name))
+                if (Singleton.Instance.monitoringTextureList[i].name.EndsWith(name))
                 {
                     ExistPicture(ref iCount, ref line,i);
                 }
