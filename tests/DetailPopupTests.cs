@@ -1,4 +1,4 @@
-// D1–D6: the detail pop-ups from a list row and from a 3D marker, the device photo and QR code, the rectification
+// The detail pop-ups from a list row and from a 3D marker, the device photo and QR code, the rectification
 // history, the monitoring gallery, the camera video; and the rules their labels rest on (JieDuan, DateTruncation).
 using System.IO;
 using System.Linq;
@@ -69,7 +69,7 @@ public class DetailPopupTests : SceneTest
     [InlineData(Monitors, "MonitoringPointInfo", "panel05/ScrollView/jcd/MonitoringPointInfo|41|", "p5", "Scroll View5/wz", "井口")]
     [InlineData(Operations, "DangerOperAddressInfo", "panel06/ScrollView/wxzy/DangerOperAddressInfo|71|", "p6", "Scroll View6/fzr", "吴九")]
     [InlineData(Risks, "RiskPointInfo", "panel07/ScrollView/fxd/RiskPointInfo|81|1", "p7", "Scroll View7/jglx", "政府有关部门")]
-    public void D1_DetailsOfAListRowFillThePopupAndCloseReturnsToTheList(string records, string button, string icon, string popup, string label, string expected)
+    public void DetailsOfAListRowFillThePopupAndCloseReturnsToTheList(string records, string button, string icon, string popup, string label, string expected)
     {
         Page(records);
         Run("click " + button + "\nwait 0.5\nclick " + BG + icon);
@@ -91,7 +91,7 @@ public class DetailPopupTests : SceneTest
     [InlineData(Monitors, "MonitoringPointInfo|42|", "pp5", "Scroll View5/sfjc", "否")]
     [InlineData(Operations, "DangerOperAddressInfo|72|", "pp6", "Scroll View6/nameL", "高处作业")]
     [InlineData(Risks, "RiskPointInfo|82|3", "pp7", "Scroll View7/jglx", "企业")]
-    public void D2_AClickOnAMarkerOpensItsPopupAndMarksItsButton(string records, string marker, string popup, string label, string expected)
+    public void AClickOnAMarkerOpensItsPopupAndMarksItsButton(string records, string marker, string popup, string label, string expected)
     {
         Page(records);
         Run("click PrefabsObjects/" + marker + "\nwait 0.5");
@@ -110,7 +110,7 @@ public class DetailPopupTests : SceneTest
     }
 
     [Fact]
-    public void D3_QrCodeIconShowsThePhotoAndCodeOrTheBlankImage()
+    public void QrCodeIconShowsThePhotoAndCodeOrTheBlankImage()
     {
         Page(Devices);
         Run("click DeviceInfo\nwait 0.5");
@@ -136,7 +136,7 @@ public class DetailPopupTests : SceneTest
     }
 
     [Fact]
-    public void D4_RectificationHistoryHasOneEntryARecordByItsType()
+    public void RectificationHistoryHasOneEntryARecordByItsType()
     {
         Page(Hidden, Rectifications);
         Run("click HiddenDangerInfo\nwait 0.5\nclick " + BG + "panel03/ScrollView/yhd/HiddenDangerInfo|HD1|");
@@ -167,7 +167,7 @@ public class DetailPopupTests : SceneTest
     static string[] Labels(Transform entry) { return Entries(entry).Select(c => c.GetComponent<UILabel>()).Where(l => l != null).Select(l => l.text).ToArray(); }
 
     [Fact]
-    public void D5_ThumbnailOpensTheGalleryOfThePointsPicturesAndCloseReturns()
+    public void ThumbnailOpensTheGalleryOfThePointsPicturesAndCloseReturns()
     {
         Page(Monitors);
         Run("click MonitoringPointInfo\nwait 0.5\nclick " + BG + "panel05/ScrollView/jcd/MonitoringPointInfo|41|");
@@ -190,7 +190,7 @@ public class DetailPopupTests : SceneTest
     }
 
     [Fact]
-    public void D6_VideoIconAndThePopupsVideoButtonAskThePageToOpenTheCamera()
+    public void VideoIconAndThePopupsVideoButtonAskThePageToOpenTheCamera()
     {
         Page(Cameras);
         Run("click CameraInfo\nwait 0.5\nclick " + BG + "panel02/ScrollView/camera/CameraInfo|51|");

@@ -1,4 +1,4 @@
-// The page's data and what a person does with it (issue 4): mode switch, enabled categories, records into markers and
+// The page's data and what a person does with it: mode switch, enabled categories, records into markers and
 // list panels, company name, routes and staff, server address, save tips, bad records, the category buttons and their
 // list panels, locate, hover thumbnails and icon tips, the browse-mode ball.
 using System;
@@ -57,7 +57,7 @@ public class PageDataTests : SceneTest
     [InlineData("02", "GetUrlHost()", true, true, true, "路线信息", 0)]
     [InlineData("03", "pointPosition(2)", false, false, false, "路线信息", 0)]
     [InlineData("04", "GetUrlHost()|GetListRoute()|GetListCompanyPersonnelInfo()", true, false, true, "路线管理", 0)]
-    public void A2_ModeShowsItsUIGroupsAndAsksThePage(string mode, string calls, bool left, bool right, bool banner, string label, int balls)
+    public void ModeShowsItsUIGroupsAndAsksThePage(string mode, string calls, bool left, bool right, bool banner, string label, int balls)
     {
         Run("frames 1\nsend Main MyUerType " + mode + "\nwait 0.5");
         Assert.Equal(calls.Split('|'), Calls().Skip(3));
@@ -74,7 +74,7 @@ public class PageDataTests : SceneTest
     }
 
     [Fact]
-    public void A3_EnabledCategoriesAreAskedForAndGetButtons()
+    public void EnabledCategoriesAreAskedForAndGetButtons()
     {
         Run("frames 1\nsend Main MyUerType 02\nsend Main GetShowUIType CameraInfo,Nothing,DeviceInfo,RouteInfo\nframes 1");
         Assert.Equal(new[] { "GetListDeviceInfo(8)", "GetListCamera(1)", "GetListRoute()" }, Calls().Skip(4));
@@ -92,7 +92,7 @@ public class PageDataTests : SceneTest
     }
 
     [Fact]
-    public void B1_RecordsBecomeMarkersAndListRows()
+    public void RecordsBecomeMarkersAndListRows()
     {
         SendAll();
         Assert.Equal(new[] { "GetListHiddenDangerRectificatio(h1)", "GetListHiddenDangerRectificatio(h2)" }, Calls().Where(c => c.StartsWith("GetListHiddenDangerRectificatio")));
@@ -114,7 +114,7 @@ public class PageDataTests : SceneTest
     }
 
     [Fact]
-    public void B1_MarkerNamesOfRiskPointsAndHazardsEndInTheirLevel()
+    public void MarkerNamesOfRiskPointsAndHazardsEndInTheirLevel()
     {
         SendAll();
         Assert.Equal(new[] { "RiskPointInfo|3|1", "RiskPointInfo|5|3", "RiskPointInfo|6|4", "MajorHazardsInfo|31|2", "MajorHazardsInfo|32|4" },
@@ -124,7 +124,7 @@ public class PageDataTests : SceneTest
     [Theory]
     [InlineData("{\"infoList\":[{\"AutoId\":1,", "json反序列化出错", "获取的json数据为：{\"infoList\":[{\"AutoId\":1,   DeviceInfo类型的数据出错：数据为第1条")]
     [InlineData("{\"infoList\":[{\"AutoId\":2,\"location3d\":\"a@b@c\"}]}", "类型为：DeviceInfo的数据出错；  Json数据为：System.FormatException", "")]
-    public void B1_ABadRecordGivesTheErrorTextAndNoException(string json, string start, string end)
+    public void ABadRecordGivesTheErrorTextAndNoException(string json, string start, string end)
     {
         Run("frames 1\nsend Main AllDeviceInfo " + json + "\nframes 1");
         TextMesh text = Get<TextMesh>("New Game Object");
@@ -136,7 +136,7 @@ public class PageDataTests : SceneTest
     }
 
     [Fact]
-    public void B2_CompanyNameOrItsPlaceholder()
+    public void CompanyNameOrItsPlaceholder()
     {
         Run("frames 1\nsend Main GetFactoryName {\"factoryName\":\"东山煤矿\"}");
         Assert.Equal("东山煤矿", Text("UpBanner_UI/UpBanner_BG/facName"));
@@ -145,7 +145,7 @@ public class PageDataTests : SceneTest
     }
 
     [Fact]
-    public void B3_B4_RoutesFillTheRouteListAndStaffTheSingleton()
+    public void RoutesFillTheRouteListAndStaffTheSingleton()
     {
         Run("frames 1\nsend Main MyUerType 04\nwait 0.5\nsend Main AllRouteInfo " + Routes + "\nsend Main AllCompanyPersonnelInfo " + Staff + "\nframes 1");
         Transform list = Obj("LeftBtn_UI/RouteManager/ScrollView").transform;
@@ -159,7 +159,7 @@ public class PageDataTests : SceneTest
     }
 
     [Fact]
-    public void B5_ImagesAreReadFromTheServerAddress()
+    public void ImagesAreReadFromTheServerAddress()
     {
         SendAll();
         Assert.Equal(new[] { "a.png|QrCode|DeviceInfo|1" }, Singleton.Instance.deviceTextureList.Select(t => t.name));
@@ -173,7 +173,7 @@ public class PageDataTests : SceneTest
     [InlineData("AddRoute")]
     [InlineData("EditRoute")]
     [InlineData("DelRoute")]
-    public void B6_SaveResultShowsAsATipThatFades(string method)
+    public void SaveResultShowsAsATipThatFades(string method)
     {
         Run("frames 1\nsend Main " + method + " 保存成功\nwait 0.3");
         Assert.True(Shown("UIParentPanel/SaveTip"));
@@ -184,7 +184,7 @@ public class PageDataTests : SceneTest
     }
 
     [Fact]
-    public void C_ACategoryButtonOpensItsListAndCloseHidesIt()
+    public void ACategoryButtonOpensItsListAndCloseHidesIt()
     {
         SendAll();
         Run("click " + Right + "DeviceInfo\nwait 0.4");
@@ -210,7 +210,7 @@ public class PageDataTests : SceneTest
     }
 
     [Fact]
-    public void E1_LocateClosesTheListAndBringsTheCameraToTheMarker()
+    public void LocateClosesTheListAndBringsTheCameraToTheMarker()
     {
         SendAll();
         Run("click " + Right + "DeviceInfo\nwait 0.4");
@@ -226,7 +226,7 @@ public class PageDataTests : SceneTest
     }
 
     [Fact]
-    public void E2_PointPosPutsTheBallThereAndMovesItNextTime()
+    public void PointPosPutsTheBallThereAndMovesItNextTime()
     {
         Run("frames 1\nsend Main PointPos 0@0@0\nframes 1");
         Assert.Empty(Balls());
@@ -242,7 +242,7 @@ public class PageDataTests : SceneTest
     }
 
     [Fact]
-    public void F_HoveringAMarkerShowsItsThumbnailAfterAWhile()
+    public void HoveringAMarkerShowsItsThumbnailAfterAWhile()
     {
         SendAll();
         const string m = "PrefabsObjects/MonitoringPointInfo|41|";
@@ -260,7 +260,7 @@ public class PageDataTests : SceneTest
     }
 
     [Fact]
-    public void F_HoveringAListIconShowsItsNameAsATip()
+    public void HoveringAListIconShowsItsNameAsATip()
     {
         SendAll();
         Run("click " + Right + "HiddenDangerInfo\nwait 0.4");
@@ -274,7 +274,7 @@ public class PageDataTests : SceneTest
     }
 
     [Fact]
-    public void L_DoubleClicksDropAndMoveTheBallAndDraggingMovesItToo()
+    public void DoubleClicksDropAndMoveTheBallAndDraggingMovesItToo()
     {
         Run("frames 1\nsend Main MyUerType 01\nwait 0.5\ndblclick MyModels/Factory/dimian\nwait 0.5");
         GameObject ball = Balls().Single();

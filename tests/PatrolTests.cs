@@ -1,4 +1,4 @@
-// Patrol (JOBS K1–K7): 播放 on a route row, the category filter bar, the walker along the route above and below
+// Patrol: 播放 on a route row, the category filter bar, the walker along the route above and below
 // ground, the speed bar, node and nearby-model pop-ups, the mini map, the path end with continue and quit.
 using System;
 using System.Linq;

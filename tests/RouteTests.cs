@@ -1,4 +1,4 @@
-// Route management (issue 6, JOBS J1–J5, B6): the route list, add, edit, delete, details, and the save tip.
+// Route management: the route list, add, edit, delete, details, and the save tip.
 using System.Linq;
 using UnityEngine;
 using Xunit;

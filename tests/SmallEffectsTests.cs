@@ -1,4 +1,4 @@
-// The small effects brought in first: UI scaling, the pipe's hover tint, the flag's pulse, the 3D panel's close button.
+// Small effects: UI scaling, the pipe's hover tint, the flag's pulse, the 3D panel's close button.
 using UnityEngine;
 using Xunit;
 

@@ -1,5 +1,5 @@
 // The host's part (the web page and the person in front of it), shared by the example and the tests:
-// loads the scene outline, runs frames, and carries out the commands of DESIGN.md ('The example').
+// loads the scene outline, runs frames, and carries out the commands of README.md ('Run').
 // Every call the program makes to the page is printed as "ExternalCall: NAME(arg, …)", Debug output as "Log: …".
 using System;
 using System.Collections.Generic;

@@ -1,4 +1,4 @@
-// Stand-in for Unity's scene and asset loading: the outline format of DESIGN.md (one object a line, two spaces of
+// Stand-in for Unity's scene and asset loading: the outline format (one object a line, two spaces of
 // indent a level, object options then '|'-separated components with their values) for the scene and for the
 // prefabs that Resources.Load reads, and images (PNG/JPEG) as Texture2D.
 using System;
