@@ -16,7 +16,7 @@ public class MouseDown5 : MonoBehaviour
     private GameObject CloseBtn;//关闭按钮
     GameObject lastLevel;//上一个界面
     string str;
-    int iCount; 
+    int autoId; 
 
 
     void OnHover(GameObject go, bool Switch)
@@ -54,16 +54,16 @@ public class MouseDown5 : MonoBehaviour
 
     }
 
-    public void ShowItAll(string XXName, GameObject parent)
+    public void ShowItAll(string objectName, GameObject parent)
     {
         lastLevel = parent;
-        str = XXName.Split('|')[1];
-        iCount = int.Parse(str);
+        str = objectName.Split('|')[1];
+        autoId = int.Parse(str);
         if (Singleton.Instance.allInfo != null && Singleton.Instance.allInfo.Count > 0)
         {
             for (int i = 0; i < Singleton.Instance.allInfo.Count; i++)
             {
-                if (Singleton.Instance.allInfo[i].type == MyPreType.MonitoringPointInfo && Singleton.Instance.allInfo[i].AutoId == iCount)
+                if (Singleton.Instance.allInfo[i].type == MyPreType.MonitoringPointInfo && Singleton.Instance.allInfo[i].AutoId == autoId)
                 {
                     if (jj.GetComponent<BoxCollider>() != null)
                     {
@@ -96,7 +96,7 @@ public class MouseDown5 : MonoBehaviour
                         nameL.GetComponent<BoxCollider>().enabled = false;
                     }
                     nameL.GetComponent<UILabel>().text = Singleton.Instance.JieDuan(Singleton.Instance.allInfo[i].MonitoringPointName, nameL.GetComponent<UILabel>());
-                    Thumbnail.name = "Thumbnail|" + XXName.Remove(XXName.Length - 1);
+                    Thumbnail.name = "Thumbnail|" + objectName.Remove(objectName.Length - 1);
                     UIEventListener.Get(Thumbnail).onClick = OnClick;
                     UIEventListener.Get(Thumbnail).onHover = OnHoverBtn;
                   

@@ -20,7 +20,7 @@ public class MouseDown6 : MonoBehaviour
     private GameObject CloseBtn;//关闭按钮
     GameObject lastLevel;//上一个界面
     string str;
-    int iCount; 
+    int autoId; 
 
 
     void OnHover(GameObject go, bool Switch)
@@ -61,16 +61,16 @@ public class MouseDown6 : MonoBehaviour
         cjsj = itemParent.FindChild("cjsj").gameObject;
     }
 
-    public void ShowItAll(string XXName, GameObject parent)
+    public void ShowItAll(string objectName, GameObject parent)
     {
         lastLevel = parent;
-        str = XXName.Split('|')[1];
-        iCount = int.Parse(str);
+        str = objectName.Split('|')[1];
+        autoId = int.Parse(str);
         if (Singleton.Instance.allInfo != null)
         {
             foreach (DatasInfo info in Singleton.Instance.allInfo)
             {
-                if (info.type == MyPreType.DangerOperAddressInfo && info.AutoId == iCount)
+                if (info.type == MyPreType.DangerOperAddressInfo && info.AutoId == autoId)
                 {
                     if (nameL.GetComponent<BoxCollider>() != null)
                     {

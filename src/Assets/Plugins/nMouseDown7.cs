@@ -22,7 +22,7 @@ public class nMouseDown7 : MonoBehaviour
     private GameObject CloseBtn;
   
     private string str;
-    private int iCount = 0;     //记录风险点第i个
+    private int autoId = 0;     //记录风险点第i个
 
     //鼠标进入退出关闭按钮
     void OnHover(GameObject go, bool Switch)
@@ -67,15 +67,15 @@ public class nMouseDown7 : MonoBehaviour
        djys = itemParent.FindChild("djys").gameObject;
     }
 
-    public void ShowItAll(string XXName)
+    public void ShowItAll(string objectName)
     {
-        str = XXName.Split('|')[1];
-        iCount = int.Parse(str);
+        str = objectName.Split('|')[1];
+        autoId = int.Parse(str);
         if (Singleton.Instance.allInfo != null)
         {
             foreach (DatasInfo info in Singleton.Instance.allInfo)
             {
-                if (info.type == MyPreType.RiskPointInfo && info.AutoId == iCount)
+                if (info.type == MyPreType.RiskPointInfo && info.AutoId == autoId)
                 {
                     if (nameL.GetComponent<BoxCollider>() != null)
                     {

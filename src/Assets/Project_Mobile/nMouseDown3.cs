@@ -23,7 +23,7 @@ public class nMouseDown3 : MonoBehaviour {
 	//属性
 	GameObject CloseBtn;
 	string str;
-	int iCount;
+	int autoId;
 
 	private void closeItSelf(GameObject go){
 		if (UICamera.currentTouchID == -1) {
@@ -67,15 +67,15 @@ public class nMouseDown3 : MonoBehaviour {
 		yhly = itemParent.FindChild ("yhly").gameObject;
 	}
 	
-	public void ShowItAll(string XXName){
+	public void ShowItAll(string objectName){
 
-		str = XXName.Split ('|') [1];
-		iCount = int.Parse (str);
+		str = objectName.Split ('|') [1];
+		autoId = int.Parse (str);
 
 		if (Singleton.Instance.allInfo != null) {
 			foreach (DatasInfo data in Singleton.Instance.allInfo) {
 				
-				if(data.type == MyPreType.HiddenDangerInfo && data.AutoId == iCount){
+				if(data.type == MyPreType.HiddenDangerInfo && data.AutoId == autoId){
 
 					if(qtbm.GetComponent<BoxCollider>() != null){
 						qtbm.GetComponent<BoxCollider>().enabled = false;

@@ -16,7 +16,7 @@ public class nMouseDown4 : MonoBehaviour {
 	GameObject CloseBtn;
 	GameObject AllLevel;
 	string str;
-	int iCount;
+	int autoId;
 
 	private void OnHover(GameObject go,bool Switch){
 		
@@ -54,14 +54,14 @@ public class nMouseDown4 : MonoBehaviour {
 	}
 	
 	
-	public void ShowItAll(string XXName){
+	public void ShowItAll(string objectName){
 
-		str = XXName.Split ('|') [1];
-		iCount = int.Parse (str);
+		str = objectName.Split ('|') [1];
+		autoId = int.Parse (str);
 
 		if (Singleton.Instance.allInfo != null) {
 			foreach (DatasInfo data in Singleton.Instance.allInfo) {
-				if(data.type == MyPreType.MajorHazardsInfo && data.AutoId == iCount){
+				if(data.type == MyPreType.MajorHazardsInfo && data.AutoId == autoId){
 
 					if(mc.GetComponent<BoxCollider>() != null){
 						mc.GetComponent<BoxCollider>().enabled = false;

@@ -11,7 +11,7 @@ public class nMouseDown5 : MonoBehaviour {
 	GameObject CloseBtn;
 	GameObject AllLevel;
 	string str;
-	int iCount;
+	int autoId;
 
 	private void closeItSelf(GameObject go){
 		if (UICamera.currentTouchID == -1) {
@@ -45,14 +45,14 @@ public class nMouseDown5 : MonoBehaviour {
 		Thumbnail = itemParent.FindChild ("Thumbnail").gameObject;
 	}
 
-	public void ShowItAll(string XXName,bool Switch){
+	public void ShowItAll(string objectName,bool Switch){
 
-		str = XXName.Split ('|') [1];
-		iCount = int.Parse (str);
+		str = objectName.Split ('|') [1];
+		autoId = int.Parse (str);
 
 		if (Singleton.Instance.allInfo != null) {
 			foreach (DatasInfo data in Singleton.Instance.allInfo) {
-				if(data.type == MyPreType.MonitoringPointInfo && data.AutoId == iCount){
+				if(data.type == MyPreType.MonitoringPointInfo && data.AutoId == autoId){
 
 					if(jj.GetComponent<BoxCollider>() != null){
 						jj.GetComponent<BoxCollider>().enabled = false;
@@ -82,7 +82,7 @@ public class nMouseDown5 : MonoBehaviour {
 
 					if(Switch){
 						Thumbnail.SetActive(true);
-						Thumbnail.name = "Thumbnail|" + XXName.Remove(XXName.Length-1);
+						Thumbnail.name = "Thumbnail|" + objectName.Remove(objectName.Length-1);
 
 						UIEventListener.Get (Thumbnail).onClick = OnClick;
 						UIEventListener.Get (Thumbnail).onHover = OnHoverBtn;

@@ -16,7 +16,7 @@ public class nMouseDown6 : MonoBehaviour {
 	GameObject AllLevel;
 	GameObject CloseBtn;
 	string str;
-	int iCount;
+	int autoId;
 
 	private void OnHover(GameObject go,bool Switch){
 		
@@ -54,14 +54,14 @@ public class nMouseDown6 : MonoBehaviour {
 		cjsj = itemParent.FindChild ("cjsj").gameObject;
 	}
 
-	public void ShowItAll(string XXName){
+	public void ShowItAll(string objectName){
 		
-		str = XXName.Split ('|') [1];
-		iCount = int.Parse (str);	
+		str = objectName.Split ('|') [1];
+		autoId = int.Parse (str);	
 
 		if (Singleton.Instance.allInfo != null) {
 			foreach (DatasInfo data in Singleton.Instance.allInfo) {
-				if(data.type == MyPreType.DangerOperAddressInfo && data.AutoId == iCount){
+				if(data.type == MyPreType.DangerOperAddressInfo && data.AutoId == autoId){
 					if(nameL.GetComponent<BoxCollider>() != null){
 						nameL.GetComponent<BoxCollider>().enabled = false;
 					}

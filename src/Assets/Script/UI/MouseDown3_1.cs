@@ -8,7 +8,7 @@ public class MouseDown3_1 : MonoBehaviour {
     private Transform ScrollView31;
     private float fPosY;
     private string str;
-    private int iCount;
+    private int autoId;
     private static Dictionary<string, int> dl;
 
     private void Awake()
@@ -36,9 +36,9 @@ public class MouseDown3_1 : MonoBehaviour {
             gameObject.SetActive(false);
         }
     }
-    public void ShowItAll(string XXName, GameObject parent)
+    public void ShowItAll(string objectName, GameObject parent)
     {
-        str = XXName.Split('|')[1];
+        str = objectName.Split('|')[1];
         lastLevel = parent;
         fPosY = 0;
         foreach (var item in Singleton.Instance.allRectificatioInfoInfo)

@@ -7,7 +7,7 @@ public class nMouseDown1 : MonoBehaviour {
 	private GameObject DevicePurchaseDate, DeviceFactoryDate, DeviceFirstUseDate, DeviceExpirationDate;
 	private GameObject DeviceSetupTime, DeviceState, scrollView;
 	private GameObject CloseBtn;
-	private int iCount;
+	private int autoId;
 	private GameObject AllLevel;
 	private void Awake()
 	{
@@ -51,15 +51,15 @@ public class nMouseDown1 : MonoBehaviour {
         DeviceSetupTime = scrollView.transform.FindChild("DeviceSetupTime").gameObject;
         DeviceState = scrollView.transform.FindChild("DeviceState").gameObject;
     }
-    public void ShowItAll(string XXName)
+    public void ShowItAll(string objectName)
     {
-        string Name = XXName.Split('|')[1];
-        iCount = int.Parse(Name);
+        string Name = objectName.Split('|')[1];
+        autoId = int.Parse(Name);
         if (Singleton.Instance.allInfo != null)
         {
             foreach (DatasInfo Info in Singleton.Instance.allInfo)
             {
-                if (Info.type == MyPreType.DeviceInfo && Info.AutoId == iCount)
+                if (Info.type == MyPreType.DeviceInfo && Info.AutoId == autoId)
                 {
                     if (DeviceName.GetComponent<BoxCollider>() != null)
                     {

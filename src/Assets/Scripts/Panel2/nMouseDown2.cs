@@ -8,7 +8,7 @@ public class nMouseDown2:MonoBehaviour{
      private GameObject CloseBtn;
      private GameObject AllLevel;
      private string str;
-     private int iCount;
+     private int autoId;
      private void OnHover(GameObject go, bool Switch)
      {
          Singleton.Instance.InMouse(Switch);
@@ -37,15 +37,15 @@ public class nMouseDown2:MonoBehaviour{
          sccj = itemParent.FindChild("sccj").gameObject;
 
      }
-     public void ShowItAll(string XXName, bool Switch)
+     public void ShowItAll(string objectName, bool Switch)
      {
-         str = XXName.Split('|')[1];
-         iCount = int.Parse(str);
+         str = objectName.Split('|')[1];
+         autoId = int.Parse(str);
          if (Singleton.Instance.allInfo != null)
          {
              foreach (DatasInfo Info in Singleton.Instance.allInfo)
              {
-                 if (Info.type == MyPreType.CameraInfo && Info.AutoId == iCount)
+                 if (Info.type == MyPreType.CameraInfo && Info.AutoId == autoId)
                  {
                      if (xh.GetComponent<BoxCollider>() != null)
                      {

@@ -21,7 +21,7 @@ public class MouseDown4 : MonoBehaviour
     private GameObject CloseBtn;//关闭按钮
     GameObject lastLevel;//上一个界面
     string str;
-    int iCount; 
+    int autoId; 
 
 
     void OnHover(GameObject go, bool Switch)
@@ -64,16 +64,16 @@ public class MouseDown4 : MonoBehaviour
 
     }
 
-    public void ShowItAll(string XXName, GameObject parent)
+    public void ShowItAll(string objectName, GameObject parent)
     {
         lastLevel = parent;
-        str = XXName.Split('|')[1];
-        iCount = int.Parse(str);
+        str = objectName.Split('|')[1];
+        autoId = int.Parse(str);
         if (Singleton.Instance.allInfo != null)
         {
             foreach (DatasInfo info in Singleton.Instance.allInfo)
             {
-                if (info.type == MyPreType.MajorHazardsInfo && info.AutoId == iCount)
+                if (info.type == MyPreType.MajorHazardsInfo && info.AutoId == autoId)
                 {
                     if (mc.GetComponent<BoxCollider>() != null)
                     {

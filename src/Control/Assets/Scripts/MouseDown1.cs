@@ -26,7 +26,7 @@ public class MouseDown1 : MonoBehaviour
 
     GameObject lastLevel;
     string str;
-    int iCount;
+    int autoId;
 
     void closeItSelf(GameObject go)
     {
@@ -88,17 +88,17 @@ public class MouseDown1 : MonoBehaviour
     DeviceState= scrollView.transform.FindChild("DeviceState").gameObject ;
     }
 
-    public void ShowItAll(string XXName, GameObject parent)
+    public void ShowItAll(string objectName, GameObject parent)
     {
         lastLevel = parent;
-        str = XXName.Split(new char[] { '|' })[1];//获取数据库自动编号。。
-        iCount = int.Parse(str);
+        str = objectName.Split(new char[] { '|' })[1];//获取数据库自动编号。。
+        autoId = int.Parse(str);
   
         if (Singleton.Instance.allInfo != null)
         {
             foreach (var item in Singleton.Instance.allInfo)
             {
-                if (item.type == MyPreType.DeviceInfo && item.AutoId == iCount)
+                if (item.type == MyPreType.DeviceInfo && item.AutoId == autoId)
                 {
                     if (DeviceName.GetComponent<BoxCollider>() != null)
                     {

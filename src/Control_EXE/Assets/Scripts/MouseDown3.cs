@@ -24,7 +24,7 @@ public class MouseDown3 : MonoBehaviour
     
     GameObject lastLevel;
     string str;
-    int iCount;
+    int autoId;
 
     void closeItSelf(GameObject go)
     {
@@ -70,18 +70,18 @@ public class MouseDown3 : MonoBehaviour
  
     }
 
-    public void ShowItAll(string XXName,GameObject parent)
+    public void ShowItAll(string objectName,GameObject parent)
     {
         lastLevel = parent;
-        str = XXName.Split(new char[] { '|' })[1];//获取数据库自动编号。。
-        iCount = int.Parse(str);
+        str = objectName.Split(new char[] { '|' })[1];//获取数据库自动编号。。
+        autoId = int.Parse(str);
 
         if (Singleton.Instance.allInfo != null)
         {
      
             foreach (var item in Singleton.Instance.allInfo)
             {
-                if (item.type == MyPreType.HiddenDangerInfo && item.AutoId == iCount)
+                if (item.type == MyPreType.HiddenDangerInfo && item.AutoId == autoId)
                 {
                     if (qtbm.GetComponent<BoxCollider>() != null)
                     {

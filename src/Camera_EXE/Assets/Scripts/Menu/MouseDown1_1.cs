@@ -15,7 +15,7 @@ public class MouseDown1_1 : MonoBehaviour
     GameObject lastLevel;
     private GameObject scrollView;
     string strSource;
-    int iCount;
+    int autoId;
     GameObject AllLevel;   //头文字
 
     void Awake()
@@ -57,17 +57,16 @@ public class MouseDown1_1 : MonoBehaviour
         DeviceImg = ImgBox.transform.FindChild("DeviceImg").gameObject;
     }
 
-    public void ShowItAll(string XXName, GameObject parent)
+    public void ShowItAll(string objectName, GameObject parent)
     {
         lastLevel = parent;
-        string str1 = XXName.Split(new char[] { '|' })[1];//获取数据库自动编号。。
-        iCount = int.Parse(str1);
+        autoId = int.Parse(objectName.Split(new char[] { '|' })[1]);//获取数据库自动编号。。
      
         if (Singleton.Instance.allInfo != null)
         {
             foreach (var item in Singleton.Instance.allInfo)
             {
-                if (item.type == MyPreType.DeviceInfo && item.AutoId == iCount)
+                if (item.type == MyPreType.DeviceInfo && item.AutoId == autoId)
                 {
                     if (DeviceName.GetComponent<BoxCollider>() != null)
                     {
