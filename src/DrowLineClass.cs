@@ -62,7 +62,7 @@ public class DrowLineClass
                     LeftBtnManager.Instance.DestroyScript("NavMeshAgent", Singleton.Instance.CurrentLineNode[i]);
                     Debug.Log("创建路线：" + Singleton.Instance.CurrentLineNode[i].transform.position);
                 }
-                List<GameObject> listObj = new List<GameObject>(); Singleton.Instance.TextureNode.Add(index, listObj);
+                Singleton.Instance.TextureNode.Add(index, new List<GameObject>());
                 for (int n = 0; n < navMeshPath.corners.Length - 1; n++)
                 {
                     float distance = Vector3.Distance(navMeshPath.corners[n + 1], navMeshPath.corners[n]);

@@ -254,7 +254,7 @@ public class PathManager:MonoBehaviour
         else
             LeftBtnManager.Instance.cloneLogoDOWN.SetActive(true);
 
-        Camera.main.GetComponent<Camera>().cullingMask = 7959;
+        Camera.main.cullingMask = 7959;
 
         CenterPopupManager.Instance.SwitchPathEnding(false);
         CenterPopupManager.Instance.SwitchDetectioner(false);
@@ -273,7 +273,7 @@ public class PathManager:MonoBehaviour
 
 
         CenterPopupManager.Instance.Queue.Clear();
-        for (int i = 0; i < Parents.transform.childCount; i++)
+        for (int i = 0; i < Parents.childCount; i++)
         {
             if (!Parents.GetChild(i).gameObject.GetComponent<smallzoom>().enabled)
             {

@@ -317,7 +317,7 @@ public class PathPointManager : MonoBehaviour {
                 Destroy(Singleton.Instance.CurrentLineNode[Singleton.Instance.CurrentLineNode.Count - 1]);
                 Singleton.Instance.CurrentLineNode.Remove(Singleton.Instance.CurrentLineNode[Singleton.Instance.CurrentLineNode.Count - 1]);
                 Destroy(Singleton.Instance.CurrentLineNode[Singleton.Instance.CurrentLineNode.Count - 1].GetComponent<LineRenderer>());//删除线
-                GameObject go = GameObject.Instantiate(prefabGame) as GameObject;
+                GameObject go = GameObject.Instantiate(prefabGame);
                 go.name = int.Parse(Singleton.Instance.CurrentLineNode[Singleton.Instance.CurrentLineNode.Count - 1].name) + string.Empty;
                 if (RightUpManager.Instance.CoalMine_Name.text.Equals("井   下"))
                 {
@@ -363,8 +363,7 @@ public class PathPointManager : MonoBehaviour {
     /// <returns></returns>
     public Vector3 LocalChanger(string str)
     {
-        Vector3 localpos = new Vector3(float.Parse(str.Split('@')[0]), float.Parse(str.Split('@')[1]), float.Parse(str.Split('@')[2]));
-        return localpos;
+        return new Vector3(float.Parse(str.Split('@')[0]), float.Parse(str.Split('@')[1]), float.Parse(str.Split('@')[2]));
     }
     /// <summary>
     /// 将local位置变成面板的显示
@@ -373,8 +372,7 @@ public class PathPointManager : MonoBehaviour {
     /// <returns></returns>
     public string LocalChanger1(string str)
     {
-        string strpos = str.Replace("@", ",");
-        return strpos;
+        return str.Replace("@", ",");
     }
     void OnHover(GameObject btn, bool isOver)
     {

@@ -204,7 +204,7 @@ public class RouteEditPanel : MonoBehaviour {
     //注册一个监听点击的方法
     private void OnClick(GameObject go) {
         if (UICamera.currentTouchID == -1) {
-            switch (go.name.ToString()) {
+            switch (go.name) {
                 case "Name":
                     RouteName_OnClick(go);
                     break;

@@ -32,7 +32,7 @@ public class CameraStateManager : MonoBehaviour
 
     void AddState<T>() where T : CameraStateBase
     {
-        T state = (T)gameObject.AddComponent<T>();
+        T state = gameObject.AddComponent<T>();
         state.Init();
         states.Add(state.GetType(), state);
     }

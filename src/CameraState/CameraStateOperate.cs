@@ -61,13 +61,13 @@ public class CameraStateOperate : CameraStateBase
         }
 
         cameraHeight = 5;
-        upStartTarget = new Vector3((float)-13.4, upGround.transform.position.y + cameraHeight, (float)25.4);
+        upStartTarget = new Vector3(-13.4f, upGround.transform.position.y + cameraHeight, 25.4f);
         if (dwonGround != null)
         {
-            downStartTarget = new Vector3((float)-13.4, dwonGround.transform.position.y + cameraHeight, (float)25.4);
+            downStartTarget = new Vector3(-13.4f, dwonGround.transform.position.y + cameraHeight, 25.4f);
         }
-        upStartPos = new Vector3((float)-71.2, (float)79.2, (float)194.3);
-        downStartPos = new Vector3((float)-71.2, (float)79.2, (float)194.3);
+        upStartPos = new Vector3(-71.2f, 79.2f, 194.3f);
+        downStartPos = new Vector3(-71.2f, 79.2f, 194.3f);
 
         maxSightDis = 350f;
         upStartDis = 195f;

@@ -101,7 +101,7 @@ public class Panel01UIC : MonoBehaviour {
                     //分割线
                     if (i > 1)
                     {
-                        GameObject xian = createObject.CreateSprite("Prefabs/Details", items.transform, "线", Vector3.one, new Vector3(183, 14f, 0), 590, 31, UIBasicSprite.Type.Sliced, false);
+                        createObject.CreateSprite("Prefabs/Details", items.transform, "线", Vector3.one, new Vector3(183, 14f, 0), 590, 31, UIBasicSprite.Type.Sliced, false);
                     }
 
                 }

@@ -108,9 +108,9 @@ public class Panel02UIC : MonoBehaviour {
                     dw.GetComponent<TweenScale>().to = new Vector3(1.2f, 1.2f, 1.2f);
 
                     //横线
-                    GameObject xian = createObject.CreateSprite("Prefabs/Details", items.transform, "线", Vector3.one, new Vector3(-15f, 38, 1), 210, 31, UIBasicSprite.Type.Sliced, false);
-                    GameObject xian1 = createObject.CreateSprite("Prefabs/Details", items.transform, "线", Vector3.one, new Vector3(-15f, 8f, 1), 210, 31, UIBasicSprite.Type.Sliced, false);
-                    GameObject xian2 = createObject.CreateSprite("Prefabs/Details", items.transform, "线", Vector3.one, new Vector3(-15f, -23f, 1), 210, 31, UIBasicSprite.Type.Sliced, false);
+                    createObject.CreateSprite("Prefabs/Details", items.transform, "线", Vector3.one, new Vector3(-15f, 38, 1), 210, 31, UIBasicSprite.Type.Sliced, false);
+                    createObject.CreateSprite("Prefabs/Details", items.transform, "线", Vector3.one, new Vector3(-15f, 8f, 1), 210, 31, UIBasicSprite.Type.Sliced, false);
+                    createObject.CreateSprite("Prefabs/Details", items.transform, "线", Vector3.one, new Vector3(-15f, -23f, 1), 210, 31, UIBasicSprite.Type.Sliced, false);
                             
                 }
                

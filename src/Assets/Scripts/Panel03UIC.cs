@@ -70,7 +70,7 @@ public class Panel03UIC : MonoBehaviour {
                     sbxh.GetComponent<UILabel>().text = Singleton.Instance.JieDuan(Item.HiddenDangerState, sbxh.GetComponent<UILabel>());
                     //时间
                     GameObject sbzt = createObject.CreateLabel("Prefabs/Mylabel", items.transform, 350, 60, Vector3.one * 0.35f, Vector3.right * 246f, 36, NGUIText.Alignment.Center);
-                    sbzt.GetComponent<UILabel>().text = Singleton.Instance.DateTruncation(Singleton.Instance.JieDuan(Item.InspectionDate.Split(' ')[0].ToString(), sbzt.GetComponent<UILabel>()), "日期");
+                    sbzt.GetComponent<UILabel>().text = Singleton.Instance.DateTruncation(Singleton.Instance.JieDuan(Item.InspectionDate.Split(' ')[0], sbzt.GetComponent<UILabel>()), "日期");
                     //详细说明
                     GameObject xxsm = createObject.CreateSprite("Prefabs/Details", items.transform, "详情", Vector3.one, Vector3.right * 358, 20, 20, UIBasicSprite.Type.Simple, true);
                     xxsm.name = Item.type + "|" + Item.AutoId + "|";
@@ -89,7 +89,7 @@ public class Panel03UIC : MonoBehaviour {
                     //分割线
                     if (i > 1)
                     {
-                        GameObject xian = createObject.CreateSprite("Prefabs/Details", items.transform, "线", Vector3.one, new Vector3(149f, 14f, 0), 560, 31, UIBasicSprite.Type.Sliced, false);
+                        createObject.CreateSprite("Prefabs/Details", items.transform, "线", Vector3.one, new Vector3(149f, 14f, 0), 560, 31, UIBasicSprite.Type.Sliced, false);
                     }
 
                 }

@@ -289,7 +289,6 @@ public class ReceiveMessages : MonoBehaviour {
     /// </summary>
     /// <param name="result"></param>
     private void GetInfoRoute(string result) {
-        string name = result;
     }
 
     /// <summary>

@@ -351,9 +351,8 @@ public class RouteAddPanel : MonoBehaviour {//新增路线界面
             {
                 LeftBtnManager.Instance.upLuMian[i].SetActive(false);
             }
-            RoutePoints[] PointTemps = LeftBtnManager.Instance.routePoint.ToArray();
             Allpath _Allpath = new Allpath();
-            _Allpath.RoutePoints = PointTemps;
+            _Allpath.RoutePoints = LeftBtnManager.Instance.routePoint.ToArray();
             string Points = JsonUtility.ToJson(_Allpath);
             Points = Points.Replace("{\"RoutePoints\":", string.Empty);
             Points = Points.Remove(Points.Length-1);

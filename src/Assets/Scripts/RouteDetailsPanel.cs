@@ -87,7 +87,7 @@ public class RouteDetailsPanel : MonoBehaviour
 					AddTimeInfo.text = Singleton.Instance.DateTruncation (item.AddTime, "时间");
 					UpdateTimeInfo.text = Singleton.Instance.DateTruncation (item.UpdateTime, "时间");
 					State.text = item.RouteState;
-					ColorBlock.color = (Color)LeftBtnManager.Instance.ConversionColor (item.RouteColor);
+					ColorBlock.color = LeftBtnManager.Instance.ConversionColor (item.RouteColor);
 					PathManager.Instance.RouterColors = ColorBlock.color;
 					for (int j = 0; j < item.RoutePoints.Count; j++) {
 						Vector3 thisPosition = new Vector3 (float.Parse (item.RoutePoints [j].location3d.Split ('@') [0]), float.Parse (item.RoutePoints [j].location3d.Split ('@') [1]), float.Parse (item.RoutePoints [j].location3d.Split ('@') [2]));
@@ -129,8 +129,7 @@ public class RouteDetailsPanel : MonoBehaviour
 
 	Vector3 GetPoint (string str)
 	{
-		Vector3 Coordinate = new Vector3 (float.Parse (str.Split ('@') [0]), float.Parse (str.Split ('@') [1]), float.Parse (str.Split ('@') [2]));		
-		return Coordinate;
+		return new Vector3 (float.Parse (str.Split ('@') [0]), float.Parse (str.Split ('@') [1]), float.Parse (str.Split ('@') [2]));
 	}
 
 	void LookPath_onClick (GameObject go)

@@ -73,7 +73,7 @@ public class Panel04UIC : MonoBehaviour
                     lableC.GetComponent<UILabel>().text = Singleton.Instance.JieDuan(item.Address, lableC.GetComponent<UILabel>());
                     
                     GameObject lableD = createObject.CreateLabel("Prefabs/Mylabel", line1.transform, 280, 60, Vector3.one * 0.35f, Vector3.right * 326, 36, NGUIText.Alignment.Center);
-                    lableD.GetComponent<UILabel>().text = Singleton.Instance.DateTruncation(Singleton.Instance.JieDuan(item.ReportTime.Split(' ')[0].ToString(), lableD.GetComponent<UILabel>()), "日期");
+                    lableD.GetComponent<UILabel>().text = Singleton.Instance.DateTruncation(Singleton.Instance.JieDuan(item.ReportTime.Split(' ')[0], lableD.GetComponent<UILabel>()), "日期");
 
                     GameObject detailSprite = createObject.CreateSprite("Prefabs/Details", line1.transform, "详情", Vector3.one, Vector3.right * 397, 20, 20, UIBasicSprite.Type.Simple, true);
                     detailSprite.name = item.type + "|" + item.AutoId + "|" + GetLenel(item.ObjectLev);
@@ -87,7 +87,7 @@ public class Panel04UIC : MonoBehaviour
 
                     if (line > 1)
                     {
-                        GameObject line3 = createObject.CreateSprite("Prefabs/Details", line1.transform, "线", Vector3.one, new Vector3(175, 14, 0), 530, 31, UIBasicSprite.Type.Simple, true);
+                        createObject.CreateSprite("Prefabs/Details", line1.transform, "线", Vector3.one, new Vector3(175, 14, 0), 530, 31, UIBasicSprite.Type.Simple, true);
                     }
                 }
             }

@@ -84,7 +84,7 @@ public class Panel05UIC : MonoBehaviour
 
                     if (line > 1)
                     {
-                        GameObject line3 = createObject.CreateSprite("Prefabs/Details", line1.transform, "线", Vector3.one, new Vector3(260, 14, 0), 530, 31, UIBasicSprite.Type.Sliced, false);
+                        createObject.CreateSprite("Prefabs/Details", line1.transform, "线", Vector3.one, new Vector3(260, 14, 0), 530, 31, UIBasicSprite.Type.Sliced, false);
                     }
                 }
             }

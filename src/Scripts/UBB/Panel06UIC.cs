@@ -84,7 +84,7 @@ public class Panel06UIC : MonoBehaviour
 
                     if (line > 1)
                     {
-                        GameObject line3 = createObject.CreateSprite("Prefabs/Details", line1.transform, "线", Vector3.one, new Vector3(185, 14, 0), 540, 31, UIBasicSprite.Type.Sliced, true);
+                        createObject.CreateSprite("Prefabs/Details", line1.transform, "线", Vector3.one, new Vector3(185, 14, 0), 540, 31, UIBasicSprite.Type.Sliced, true);
                     }
                 }
             }

@@ -90,7 +90,7 @@ public class Panel07UIC : MonoBehaviour
 
                     if (line > 1)
                     {
-                        GameObject line3 = createObject.CreateSprite("Prefabs/Details", line1.transform, "线", Vector3.one, new Vector3(183, 14, 0), 590, 31, UIBasicSprite.Type.Sliced, false);
+                        createObject.CreateSprite("Prefabs/Details", line1.transform, "线", Vector3.one, new Vector3(183, 14, 0), 590, 31, UIBasicSprite.Type.Sliced, false);
                     }
                 }
             }

@@ -53,8 +53,7 @@ public class nMouseDown1 : MonoBehaviour {
     }
     public void ShowItAll(string objectName)
     {
-        string Name = objectName.Split('|')[1];
-        autoId = int.Parse(Name);
+        autoId = int.Parse(objectName.Split('|')[1]);
         if (Singleton.Instance.allInfo != null)
         {
             foreach (DatasInfo Info in Singleton.Instance.allInfo)
@@ -107,8 +106,7 @@ public class nMouseDown1 : MonoBehaviour {
                     {
                         DeviceManufacture.GetComponent<BoxCollider>().enabled = false;
                     }
-                    string Dname = Info.DeviceManufacture;
-                    DeviceManufacture.GetComponent<UILabel>().text = Singleton.Instance.JieDuan(Dname, DeviceManufacture.GetComponent<UILabel>());
+                    DeviceManufacture.GetComponent<UILabel>().text = Singleton.Instance.JieDuan(Info.DeviceManufacture, DeviceManufacture.GetComponent<UILabel>());
                     if (DeviceLocation.GetComponent<BoxCollider>() != null)
                     {
                         DeviceLocation.GetComponent<BoxCollider>().enabled = false;

@@ -153,8 +153,7 @@ public class MouseDown1 : MonoBehaviour
                     {
                         DeviceManufacture.GetComponent<BoxCollider>().enabled = false;
                     }
-                    string zzz = item.DeviceManufacture;
-                    DeviceManufacture.GetComponent<UILabel>().text = Singleton.Instance.JieDuan(zzz , DeviceManufacture.GetComponent<UILabel>());
+                    DeviceManufacture.GetComponent<UILabel>().text = Singleton.Instance.JieDuan(item.DeviceManufacture, DeviceManufacture.GetComponent<UILabel>());
 
                     if (DeviceLocation.GetComponent<BoxCollider>() != null)
                     {

@@ -145,8 +145,8 @@ public class MouseDown3 : MonoBehaviour
                     {
                         fzr.GetComponent<BoxCollider>().enabled = false;
                     }
-                    string zzz = item.Principal + "(" + item.PrincipalTel + ")";
-                    fzr.GetComponent<UILabel>().text = Singleton.Instance.JieDuan(zzz, fzr.GetComponent<UILabel>());
+                    string principalAndTel = item.Principal + "(" + item.PrincipalTel + ")";
+                    fzr.GetComponent<UILabel>().text = Singleton.Instance.JieDuan(principalAndTel, fzr.GetComponent<UILabel>());
                   
                    
                     if (pcry.GetComponent<BoxCollider>() != null)

@@ -110,7 +110,7 @@ public class DoTweenClass
     }
     public void tweenAlpha(GameObject obj, Color StartAlpha, int EndAlpha, float Timer)
     {
-        var v1 = DOTween.ToAlpha(() =>
+        DOTween.ToAlpha(() =>
         {
             return StartAlpha;
         }, j =>

@@ -14,7 +14,7 @@ public class RoutePointDetection : MonoBehaviour
         people = People;
         index = Index;
         upOrDwon = UpOrDwon;
-        maxDis = upOrDwon.Equals("井上") ? maxDis = 0.5f : maxDis = 1f;
+        maxDis = upOrDwon.Equals("井上") ? 0.5f : 1f;
         doTweenClass = new DoTweenClass();
     }
     void Update()

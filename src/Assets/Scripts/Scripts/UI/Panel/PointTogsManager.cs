@@ -35,7 +35,7 @@ public class PointTogsManager : MonoBehaviour
     void Start()
     {
         drowLineClass = new DrowLineClass();
-        createObject = createObject = GameObject.Find("UI Root").GetComponent<CreateObject>();
+        createObject = GameObject.Find("UI Root").GetComponent<CreateObject>();
         PointTogs_BG = transform.FindChild("PointTogs_BG").gameObject;
         SelectAll_Btn = PointTogs_BG.transform.FindChild("SelectAll_Btn").gameObject;
         Patrol_Btn = PointTogs_BG.transform.FindChild("Patrol_Btn").gameObject;
@@ -361,8 +361,7 @@ public class PointTogsManager : MonoBehaviour
 
     Vector3 GetPoint(string str)
     {
-        Vector3 re = new Vector3(float.Parse(str.Split('@')[0]), float.Parse(str.Split('@')[1]), float.Parse(str.Split('@')[2]));
-        return re;
+        return new Vector3(float.Parse(str.Split('@')[0]), float.Parse(str.Split('@')[1]), float.Parse(str.Split('@')[2]));
     }
 
     public void SwitchPointTogs(bool Switch)
