@@ -143,7 +143,7 @@ public class DrowLineClass
     {
         for (int i = 0; i < Singleton.Instance.TextureNode.Count; i++)
         {
-            if (i != (PathManager.Instance.iTimer - 1))
+            if (i != (PathManager.Instance.reachedPoints - 1))
             {
                 for (int y = 0; y < Singleton.Instance.TextureNode[i].Count; y++)
                 {

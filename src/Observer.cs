@@ -10,7 +10,7 @@ public class Observer : MonoBehaviour
     DoTweenClass doTweenClass;
     GameObject showBackGround;
     ShowInfoClass showInfoClass;
-    int time;
+    int pointIndex;
     bool Switchs = false;
 
     void Start()
@@ -96,7 +96,7 @@ public class Observer : MonoBehaviour
 
         if (Switchs)
         {
-            openPanel(time);
+            openPanel(pointIndex);
             Switchs = false;
         }
 
@@ -105,7 +105,7 @@ public class Observer : MonoBehaviour
     public void OpenPanel(VoidOpenPanel OpenPanel, int num)
     {
         Switchs = true;
-        time = num;
+        pointIndex = num;
         openPanel = OpenPanel;
     }
 }

@@ -18,10 +18,10 @@ public class PathManager:MonoBehaviour
     public LineRenderer lineRenderer;
     public DrowLineClass drowLineClass;
     CreateObject createObject;
-    public int iTimer;
+    public int reachedPoints;
     public float DownholeWaypoints;
     public float upHoleWaypoints;
-    public float tempDis;
+    public float walkedDistance;
     public float LineWidth;
     public int iPoint;
     float fTimer;
@@ -30,13 +30,13 @@ public class PathManager:MonoBehaviour
     Ray ray;
     RaycastHit Hit;
     public bool Add_point;
-    float time;
+    float lastClickTime;
     public Color RouterColors;
     public List<Vector3> DownPathLine;
     public string judgeUpDown;
     public Transform Parents;
     Vector3 Dir;
-    int iModel = 1;
+    int blinkPhase = 1;
     public StringBuilder stringBuilder = new StringBuilder();
     private void Awake()
     {
@@ -53,7 +53,7 @@ public class PathManager:MonoBehaviour
         SetInfo();
         Parents = GameObject.Find("PrefabsObjects").transform;
         RouterColors = Color.white;
-        time = Time.time;
+        lastClickTime = Time.time;
         DownPathLine = new List<Vector3>();
         navMeshPath = new NavMeshPath();
         drowLineClass = new DrowLineClass();
@@ -61,8 +61,8 @@ public class PathManager:MonoBehaviour
     }
     public void SetInfo()
     {
-        iTimer = 0;
-        tempDis = 0f;
+        reachedPoints = 0;
+        walkedDistance = 0f;
         iPoint = 1;
     }
     void Update()
@@ -84,7 +84,7 @@ public class PathManager:MonoBehaviour
     {
         if (Input.GetMouseButtonDown(0))
         {
-            if (Time.time - time <= 0.3f)
+            if (Time.time - lastClickTime <= 0.3f)
             {
                 ray = Camera.main.ScreenPointToRay(Input.mousePosition);
                 if (Physics.Raycast(ray, out Hit))
@@ -145,7 +145,7 @@ public class PathManager:MonoBehaviour
                     }
                 }
             }
-            time = Time.time;
+            lastClickTime = Time.time;
 
         }
     }
@@ -202,11 +202,11 @@ public class PathManager:MonoBehaviour
 
                         if (iPoint > 0)
                         {
-                            tempDis += Vector3.Distance(DownPathLine[iPoint - 1], people.transform.position);
+                            walkedDistance += Vector3.Distance(DownPathLine[iPoint - 1], people.transform.position);
                         }
                         iPoint += 1;
                     }
-                    LeftDownManager.Instance.Pathing.GetComponent<Pathing>().SetRoute(tempDis + Vector3.Distance(DownPathLine[iPoint - 1], people.transform.position));
+                    LeftDownManager.Instance.Pathing.GetComponent<Pathing>().SetVisitatorialLength(walkedDistance + Vector3.Distance(DownPathLine[iPoint - 1], people.transform.position));
                 }
             }
         }
@@ -301,40 +301,40 @@ public class PathManager:MonoBehaviour
     private void ShowPath()
     {
         if(Singleton.Instance.TextureNode != null && Singleton.Instance.TextureNode.Count>0)
-        if (iTimer > 0 && iTimer <= Singleton.Instance.TextureNode.Count)
+        if (reachedPoints > 0 && reachedPoints <= Singleton.Instance.TextureNode.Count)
         {
             fTimer += Time.deltaTime;
             if (fTimer > 0.4f)
             {
                 fTimer = 0;
-                iModel = iModel * -1;
+                blinkPhase = blinkPhase * -1;
             }
 
-            if (iModel == 1)
+            if (blinkPhase == 1)
             {
-                for (int i = 0; i < Singleton.Instance.TextureNode[iTimer - 1].Count; i++)
+                for (int i = 0; i < Singleton.Instance.TextureNode[reachedPoints - 1].Count; i++)
                 {
                     if (i % 2 == 0)
                     {
-                        Singleton.Instance.TextureNode[iTimer - 1][i].transform.GetComponent<MeshRenderer>().material.color = new Color(1, 1, 1, 1f);
+                        Singleton.Instance.TextureNode[reachedPoints - 1][i].transform.GetComponent<MeshRenderer>().material.color = new Color(1, 1, 1, 1f);
                     }
                     else
                     {
-                        Singleton.Instance.TextureNode[iTimer - 1][i].transform.GetComponent<MeshRenderer>().material.color = new Color(1, 1, 1, 0.4f);
+                        Singleton.Instance.TextureNode[reachedPoints - 1][i].transform.GetComponent<MeshRenderer>().material.color = new Color(1, 1, 1, 0.4f);
                     }
                 }
             }
             else
             {
-                for (int i = 0; i < Singleton.Instance.TextureNode[iTimer - 1].Count; i++)
+                for (int i = 0; i < Singleton.Instance.TextureNode[reachedPoints - 1].Count; i++)
                 {
                     if (i % 2 != 0)
                     {
-                        Singleton.Instance.TextureNode[iTimer - 1][i].transform.GetComponent<MeshRenderer>().material.color = new Color(1, 1, 1, 1f);
+                        Singleton.Instance.TextureNode[reachedPoints - 1][i].transform.GetComponent<MeshRenderer>().material.color = new Color(1, 1, 1, 1f);
                     }
                     else
                     {
-                        Singleton.Instance.TextureNode[iTimer - 1][i].transform.GetComponent<MeshRenderer>().material.color = new Color(1, 1, 1, 0.3f);
+                        Singleton.Instance.TextureNode[reachedPoints - 1][i].transform.GetComponent<MeshRenderer>().material.color = new Color(1, 1, 1, 0.3f);
                     }
                 }
             }

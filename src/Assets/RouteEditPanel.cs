@@ -6,7 +6,7 @@ public class RouteEditPanel : MonoBehaviour {
     private CreateObject createObject;
     private DoTweenClass doTweenClass;
 
-    private GameObject Temp;
+    private GameObject ActiveControl;
     private string RoutePositions;
     private UILabel Name;//巡检名称
     private UILabel PersonName; //人员姓名
@@ -21,7 +21,7 @@ public class RouteEditPanel : MonoBehaviour {
     private GameObject cancel;//取消
 
     private GameObject PersonNamePanel;
-    private string ParnetID;   //人员ID
+    private string PersonID;   //人员ID
 
     private GameObject AddRoute;//新增巡检点
     private GameObject EditRoute;//编辑路线
@@ -133,7 +133,7 @@ public class RouteEditPanel : MonoBehaviour {
                     DescribeBox.GetComponent<UIInput>().value = info.RouteDescribe;//巡检描述  输入框
                     this.Invoke("ShowDescribe", 0.3f);
                     if (info.PersonId.Contains("@")) {
-                        ParnetID = info.PersonId.Split('@')[0];
+                        PersonID = info.PersonId.Split('@')[0];
                         PersonName.text = info.PersonId.Split('@')[1];
                     }
                     if (PersonName.gameObject.GetComponent<BoxCollider>() == null) {
@@ -288,7 +288,7 @@ public class RouteEditPanel : MonoBehaviour {
     private void RouteName_OnClick(GameObject go) {
         //设置光标显示
         OffChild(go);
-        Temp = go;
+        ActiveControl = go;
         OpenCursor(go);
     }
 
@@ -296,21 +296,21 @@ public class RouteEditPanel : MonoBehaviour {
     private void EditRouteType_OnClick(GameObject go) {
         OffChild(go);
         ShowOrShut(go);
-        Temp = go;
+        ActiveControl = go;
         LeftBtnManager.Instance.RotateIcon(TypeTriangle, go.GetComponent<UIToggle>().value);
     }
     //状态
     private void EditRouteState_OnClick(GameObject go) {
         OffChild(go);
         ShowOrShut(go);
-        Temp = go;
+        ActiveControl = go;
         LeftBtnManager.Instance.RotateIcon(StateTriangle, go.GetComponent<UIToggle>().value);
     }
 
     //编辑描述
     private void EditRouteDescribe_OnClick(GameObject go) {
         OffChild(go);
-        Temp = go;
+        ActiveControl = go;
         //设置光标显示
         OpenCursor(go);
     }
@@ -323,27 +323,27 @@ public class RouteEditPanel : MonoBehaviour {
             doTweenClass.tweenLocal(PersonNamePanel, PersonNamePanel.transform.localScale, Vector3.one, 0.3f, null, true);
             if (PersonNamePanel.transform.FindChild("ScrollView").childCount < 2 && Singleton.Instance.Enterprisetaff != null) {
                 for (int i = 0; i < Singleton.Instance.Enterprisetaff.Count; i++) {
-                    GameObject go1 = Instantiate(Resources.Load("MyLabel")) as GameObject;
-                    go1.name = Singleton.Instance.Enterprisetaff[i].PersonnelId;
-                    go1.transform.SetParent(PersonNamePanel.transform.FindChild("ScrollView"));
-                    go1.transform.localScale = Vector3.one * 0.35f;
-                    go1.transform.localPosition = Vector3.up * 148 + Vector3.down * 20 * i;
-                    go1.GetComponent<UILabel>().fontSize = 36;
-                    go1.GetComponent<UILabel>().width = 300;
-                    go1.GetComponent<UILabel>().height = 55;
-                    go1.GetComponent<UILabel>().text = Singleton.Instance.Enterprisetaff[i].Name;
-                    go1.AddComponent<BoxCollider>().size = new Vector3(300, 55, 1);
-                    Destroy(go1.GetComponent<UIEventTrigger>());
-                    UIEventListener.Get(go1).onClick = EditParent;
-                    UIEventListener.Get(go1).onHover = EditBGstripe;
+                    GameObject label = Instantiate(Resources.Load("MyLabel")) as GameObject;
+                    label.name = Singleton.Instance.Enterprisetaff[i].PersonnelId;
+                    label.transform.SetParent(PersonNamePanel.transform.FindChild("ScrollView"));
+                    label.transform.localScale = Vector3.one * 0.35f;
+                    label.transform.localPosition = Vector3.up * 148 + Vector3.down * 20 * i;
+                    label.GetComponent<UILabel>().fontSize = 36;
+                    label.GetComponent<UILabel>().width = 300;
+                    label.GetComponent<UILabel>().height = 55;
+                    label.GetComponent<UILabel>().text = Singleton.Instance.Enterprisetaff[i].Name;
+                    label.AddComponent<BoxCollider>().size = new Vector3(300, 55, 1);
+                    Destroy(label.GetComponent<UIEventTrigger>());
+                    UIEventListener.Get(label).onClick = EditParent;
+                    UIEventListener.Get(label).onHover = EditBGstripe;
 
-                    if (PersonName.text == go1.GetComponent<UILabel>().text) { PersonNamePanel.transform.FindChild("ScrollView").FindChild("BGstripe").transform.localPosition = go1.transform.localPosition; }
+                    if (PersonName.text == label.GetComponent<UILabel>().text) { PersonNamePanel.transform.FindChild("ScrollView").FindChild("BGstripe").transform.localPosition = label.transform.localPosition; }
                 }
             }
         } else {
             doTweenClass.tweenLocal(PersonNamePanel, PersonNamePanel.transform.localScale, Vector3.zero, 0.3f, doTweenClass.SwitchObject, false);
         }
-        Temp = PersonNamePanel;
+        ActiveControl = PersonNamePanel;
         LeftBtnManager.Instance.RotateIcon(PersonIDTriangle, go.GetComponent<UIToggle>().value);
     }
 
@@ -351,7 +351,7 @@ public class RouteEditPanel : MonoBehaviour {
     private void EditRouteColor_OnClick(GameObject go) {
         OffChild(go);
         ShowOrShut(go);
-        Temp = go;
+        ActiveControl = go;
     }
 
 
@@ -373,14 +373,14 @@ public class RouteEditPanel : MonoBehaviour {
             RoutePoints[] points = LeftBtnManager.Instance.routePoint.ToArray();
             Allpath pointList = new Allpath();
             pointList.RoutePoints = points;
-            string points1 = JsonUtility.ToJson(pointList);
-            points1 = points1.Replace("{\"RoutePoints\":", string.Empty);
-            points1 = points1.Remove(points1.Length - 1);//序列化
+            string Points = JsonUtility.ToJson(pointList);
+            Points = Points.Replace("{\"RoutePoints\":", string.Empty);
+            Points = Points.Remove(Points.Length - 1);//序列化
             //把颜色转换为字符串
             string RouteColor = ColorBlock.color.ToString().Replace("RGBA", string.Empty).Replace("(", string.Empty).Replace(")", string.Empty);
             //通知web修改
             Application.ExternalCall("EditRoute", LeftBtnManager.Instance.Routeid, ConversionPosition(RoutePositions), ConversionType(Type.text), Name.GetComponent<UIInput>().value, DescribeBox.GetComponent<UIInput>().value, RouteColor,
-                ParnetID, ConversionState(State.text), points1);
+                PersonID, ConversionState(State.text), Points);
 
             foreach (Transform person in PersonNamePanel.transform.FindChild("ScrollView")) {
                 if (!person.name.Equals("BGstripe")) {
@@ -436,8 +436,8 @@ public class RouteEditPanel : MonoBehaviour {
         }
 
         if (Singleton.Instance.CurrentLineNode.Count > 0) {
-            Transform ss = Singleton.Instance.CurrentLineNode[Singleton.Instance.CurrentLineNode.Count - 1].transform.FindChild("Plane");
-            ss.localPosition = new Vector3(ss.localPosition.x, 0, ss.localPosition.z);
+            Transform plane = Singleton.Instance.CurrentLineNode[Singleton.Instance.CurrentLineNode.Count - 1].transform.FindChild("Plane");
+            plane.localPosition = new Vector3(plane.localPosition.x, 0, plane.localPosition.z);
 
             if (!Singleton.Instance.CurrentLineNode[0].GetComponent<CloseLuMian>()) {
                 Singleton.Instance.CurrentLineNode[0].gameObject.AddComponent<CloseLuMian>().CloseLumian();
@@ -476,7 +476,7 @@ public class RouteEditPanel : MonoBehaviour {
         if (UICamera.currentTouchID == -1) {
             if (go.transform.parent.name == "ScrollView") {
                 PersonName.text = go.GetComponent<UILabel>().text;
-                ParnetID = go.name;
+                PersonID = go.name;
                 PersonName.GetComponent<UIToggle>().value = false;
                 //关闭PersonLabel
                 doTweenClass.tweenLocal(PersonNamePanel, PersonNamePanel.transform.localScale, Vector3.zero, 0.3f, doTweenClass.SwitchObject, false);
@@ -490,12 +490,12 @@ public class RouteEditPanel : MonoBehaviour {
                         child.gameObject.SetActive(false);
                     }
                 }
-                Temp.GetComponent<UIToggle>().value = false;
-                if (Temp.name.Equals("Type")) {
-                    LeftBtnManager.Instance.RotateIcon(TypeTriangle, Temp.GetComponent<UIToggle>().value);
+                ActiveControl.GetComponent<UIToggle>().value = false;
+                if (ActiveControl.name.Equals("Type")) {
+                    LeftBtnManager.Instance.RotateIcon(TypeTriangle, ActiveControl.GetComponent<UIToggle>().value);
                 }
-                if (Temp.name.Equals("State")) {
-                    LeftBtnManager.Instance.RotateIcon(StateTriangle, Temp.GetComponent<UIToggle>().value);
+                if (ActiveControl.name.Equals("State")) {
+                    LeftBtnManager.Instance.RotateIcon(StateTriangle, ActiveControl.GetComponent<UIToggle>().value);
                 }
             } else if (go.transform.parent.GetComponent<UISprite>() != null) {
                 go.transform.parent.GetComponent<UISprite>().color = go.GetComponent<UISprite>().color;
@@ -505,7 +505,7 @@ public class RouteEditPanel : MonoBehaviour {
                         child.gameObject.SetActive(false);
                     }
                 }
-                Temp.GetComponent<UIToggle>().value = false;
+                ActiveControl.GetComponent<UIToggle>().value = false;
                 PathManager.Instance.RouterColors = go.transform.parent.GetComponent<UISprite>().color;
                 drowLineClass.DrowLine(PathManager.Instance.LineWidth, go.GetComponent<UISprite>().color, Singleton.Instance.CurrentLineNode.Count);
             }
@@ -516,10 +516,10 @@ public class RouteEditPanel : MonoBehaviour {
     //背景条
     private void EditBGstripe(GameObject go, bool isOver) {
         if (isOver) {
-            if (Temp.name == "PersonNamePanel") {
-                Temp.transform.FindChild("ScrollView").FindChild("BGstripe").transform.localPosition = go.transform.localPosition;
-            } else if (Temp.name != "PersonNamePanel" && Temp.transform.FindChild("BGstripe") != null) {
-                Temp.transform.FindChild("BGstripe").localPosition = go.transform.localPosition;
+            if (ActiveControl.name == "PersonNamePanel") {
+                ActiveControl.transform.FindChild("ScrollView").FindChild("BGstripe").transform.localPosition = go.transform.localPosition;
+            } else if (ActiveControl.name != "PersonNamePanel" && ActiveControl.transform.FindChild("BGstripe") != null) {
+                ActiveControl.transform.FindChild("BGstripe").localPosition = go.transform.localPosition;
             }
         }
         Singleton.Instance.InMouse(isOver);
@@ -527,23 +527,23 @@ public class RouteEditPanel : MonoBehaviour {
 
     //关闭子菜单
     private void OffChild(GameObject Btn) {
-        if (Temp != null && Temp.name == "PersonNamePanel" && Btn.name != "PersonName") {
+        if (ActiveControl != null && ActiveControl.name == "PersonNamePanel" && Btn.name != "PersonName") {
             doTweenClass.tweenLocal(PersonNamePanel, PersonNamePanel.transform.localScale, Vector3.zero, 0.3f, doTweenClass.SwitchObject, false);
             PersonName.GetComponent<UIToggle>().value = false;
             LeftBtnManager.Instance.RotateIcon(PersonIDTriangle, PersonName.GetComponent<UIToggle>().value);
-        } else if (Temp != null && Temp.name != "PersonNamePanel" && Temp.name != Btn.name) {
-            foreach (Transform child in Temp.transform) {
+        } else if (ActiveControl != null && ActiveControl.name != "PersonNamePanel" && ActiveControl.name != Btn.name) {
+            foreach (Transform child in ActiveControl.transform) {
                 if (child.name != "Box") {
                     child.gameObject.SetActive(false);
                 }
             }
-            if (Temp.GetComponent<UIToggle>() != null) {
-                Temp.GetComponent<UIToggle>().value = false;
-                if (Temp.name.Equals("Type")) {
-                    LeftBtnManager.Instance.RotateIcon(TypeTriangle, Temp.GetComponent<UIToggle>().value);
+            if (ActiveControl.GetComponent<UIToggle>() != null) {
+                ActiveControl.GetComponent<UIToggle>().value = false;
+                if (ActiveControl.name.Equals("Type")) {
+                    LeftBtnManager.Instance.RotateIcon(TypeTriangle, ActiveControl.GetComponent<UIToggle>().value);
                 }
-                if (Temp.name.Equals("State")) {
-                    LeftBtnManager.Instance.RotateIcon(StateTriangle, Temp.GetComponent<UIToggle>().value);
+                if (ActiveControl.name.Equals("State")) {
+                    LeftBtnManager.Instance.RotateIcon(StateTriangle, ActiveControl.GetComponent<UIToggle>().value);
                 }
             }
         }
@@ -612,7 +612,7 @@ public class RouteEditPanel : MonoBehaviour {
 
     //适当延迟
     private void DelayCall() {
-        Temp.transform.FindChild("ScrollView").FindChild("BGstripe").transform.localPosition = TempPos;
+        ActiveControl.transform.FindChild("ScrollView").FindChild("BGstripe").transform.localPosition = TempPos;
     }
 
     //控制光标闪烁

@@ -15,7 +15,7 @@ public class CameraStateOperate : CameraStateBase
     public Vector3 downStartTarget;
     public Vector3 upStartPos;//初始位置
     public Vector3 downStartPos;
-    private Vector3 tempTarget;
+    private Vector3 target;
 
     private float cameraHeight = 0;
     private float upStartDis;//初始距离
@@ -75,13 +75,13 @@ public class CameraStateOperate : CameraStateBase
         upMaxSightDis = 350f;
         dwonMaxSightDis = 350f;
 
-        tempTarget = upStartTarget;
-        transform.LookAt(tempTarget);
+        target = upStartTarget;
+        transform.LookAt(target);
 
         xAxles = transform.eulerAngles.y;
         yAxles = transform.eulerAngles.x;
 
-        sightDis = Vector3.Distance(tempTarget, transform.position);
+        sightDis = Vector3.Distance(target, transform.position);
 
         cameraRotate = new CameraRotate(gameObject);
         cameraPosition = new CameraPosition(gameObject, dir);
@@ -195,9 +195,9 @@ public class CameraStateOperate : CameraStateBase
     /// </summary>
     public virtual void OnlyMouse()
     {
-        cameraRotate.Rotate(ref xAxles, ref yAxles, ref tempTarget, ref sightDis, ref maxSightDis);
-        cameraPosition.MovePos(ref tempTarget, ref sightDis, ref maxSightDis);
-        cameraSightDis.AdjustCameraSightDis(ref tempTarget, ref sightDis, ref maxSightDis);
+        cameraRotate.Rotate(ref xAxles, ref yAxles, ref target, ref sightDis, ref maxSightDis);
+        cameraPosition.MovePos(ref target, ref sightDis, ref maxSightDis);
+        cameraSightDis.AdjustCameraSightDis(ref target, ref sightDis, ref maxSightDis);
 
         if (upZiTi != null)
         {
@@ -216,7 +216,7 @@ public class CameraStateOperate : CameraStateBase
     /// <param name="Mode"></param>
     public void AlterMode(string Mode)
     {
-        cameraSwitchOver.Switchover(ref xAxles, ref yAxles, ref tempTarget, ref sightDis, ref maxSightDis, Mode);
+        cameraSwitchOver.Switchover(ref xAxles, ref yAxles, ref target, ref sightDis, ref maxSightDis, Mode);
 
         if (upZiTi != null)
         {
@@ -235,7 +235,7 @@ public class CameraStateOperate : CameraStateBase
     /// <param name="vDingwei"></param>
     public virtual void initDW(Vector3 vDingwei)
     {
-        cameraFixedPoint.FixedPoint(vDingwei, ref tempTarget, ref sightDis, ref maxSightDis, ref xAxles, ref yAxles);
+        cameraFixedPoint.FixedPoint(vDingwei, ref target, ref sightDis, ref maxSightDis, ref xAxles, ref yAxles);
 
         if (upZiTi != null)
         {

@@ -18,10 +18,10 @@ public class CameraStatePatrol : CameraStateBase
     public float fMaxDis;
     public float fMinDis;
     
-    private List<Renderer> _ObstacleCollider;
+    private List<Renderer> _ObstacleRenderers;
 
 
-    public List<LogoShield> cameraArray;
+    public List<LogoShield> logoShields;
     private Renderer _tempRenderer;
     private Camera m_camera;
     private Vector3 start_Pos;
@@ -31,14 +31,14 @@ public class CameraStatePatrol : CameraStateBase
     {
         base.Init();
         state = StateType.Patrol;
-        cameraArray = new List<LogoShield>();
+        logoShields = new List<LogoShield>();
     }
 
     public override void OnEnter()
     {
         base.OnEnter();
 
-        _ObstacleCollider = new List<Renderer>();
+        _ObstacleRenderers = new List<Renderer>();
         m_camera.gameObject.SetActive(true);
 
         if (upZiTi != null)
@@ -50,9 +50,9 @@ public class CameraStatePatrol : CameraStateBase
             downZiTi.ChangeCamera(m_camera);
         }
 
-        for (int i = 0; i < cameraArray.Count; i++)
+        for (int i = 0; i < logoShields.Count; i++)
         {
-            cameraArray[i].ChangeCamera(m_camera.gameObject);
+            logoShields[i].ChangeCamera(m_camera.gameObject);
         }
     }
 
@@ -88,9 +88,9 @@ public class CameraStatePatrol : CameraStateBase
             downZiTi.ChangeCamera(Camera.main);
         }
 
-        for (int i = 0; i < cameraArray.Count; i++)
+        for (int i = 0; i < logoShields.Count; i++)
         {
-            cameraArray[i].ChangeCamera(gameObject);
+            logoShields[i].ChangeCamera(gameObject);
         }
    }
 
@@ -100,7 +100,7 @@ public class CameraStatePatrol : CameraStateBase
     /// <param name="logoShield"></param>
     public void SaveLogoShield(LogoShield logoShield)
     {
-        cameraArray.Add(logoShield);
+        logoShields.Add(logoShield);
     }
 
     public void ChangeFollow()
@@ -189,7 +189,7 @@ public class CameraStatePatrol : CameraStateBase
                 {
                     _tempRenderer = hit[i].collider.gameObject.GetComponent<Renderer>();
 
-                    _ObstacleCollider.Add(_tempRenderer);
+                    _ObstacleRenderers.Add(_tempRenderer);
 
                     SetMaterialAlpha(_tempRenderer, 0.5f);
 
@@ -199,9 +199,9 @@ public class CameraStatePatrol : CameraStateBase
         }
         else
         {
-            for (int i = 0; i < _ObstacleCollider.Count; i++)
+            for (int i = 0; i < _ObstacleRenderers.Count; i++)
             {
-                _tempRenderer = _ObstacleCollider[i];
+                _tempRenderer = _ObstacleRenderers[i];
                 SetMaterialAlpha(_tempRenderer, 1.0f);
             }
         }

@@ -7,7 +7,7 @@ using DG.Tweening;
 [AddComponentMenu("Scripts/Datas/FrontData")]
 public class FrontData
 {
-    int aaa = 0;
+    int errorCount = 0;
     public static bool isRotate = true;
 
     public static string LocalChanger(string s)
@@ -171,12 +171,12 @@ public class FrontData
         }
         catch (Exception e)
         {
-            GameObject cc = new GameObject();
-            cc.GetComponent<Transform>().position = new Vector3(50, 20 + (aaa * 2), 0);
-            cc.AddComponent<TextMesh>();
-            cc.GetComponent<TextMesh>().color = Color.green;
-            cc.GetComponent<TextMesh>().text = "类型为：" + pType + "的数据出错；  Json数据为：" + e;
-            aaa++;
+            GameObject errorText = new GameObject();
+            errorText.GetComponent<Transform>().position = new Vector3(50, 20 + (errorCount * 2), 0);
+            errorText.AddComponent<TextMesh>();
+            errorText.GetComponent<TextMesh>().color = Color.green;
+            errorText.GetComponent<TextMesh>().text = "类型为：" + pType + "的数据出错；  Json数据为：" + e;
+            errorCount++;
         }
     }
 
@@ -234,11 +234,11 @@ public class FrontData
         }
         catch (Exception e)
         {
-            GameObject cc = new GameObject();
-            cc.GetComponent<Transform>().position = new Vector3(50, 20, 0);
-            cc.AddComponent<TextMesh>();
-            cc.GetComponent<TextMesh>().color = Color.yellow;
-            cc.GetComponent<TextMesh>().text = "反序列化后的va:" + e;        
+            GameObject errorText = new GameObject();
+            errorText.GetComponent<Transform>().position = new Vector3(50, 20, 0);
+            errorText.AddComponent<TextMesh>();
+            errorText.GetComponent<TextMesh>().color = Color.yellow;
+            errorText.GetComponent<TextMesh>().text = "反序列化后的va:" + e;        
         }
     }
 }

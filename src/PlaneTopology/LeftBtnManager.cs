@@ -258,11 +258,11 @@ public class LeftBtnManager : MonoBehaviour
             Singleton.Instance.TextureNode.Clear();
         }
     }
-    public void showTips2()
+    public void FadeOutTips()
     {
         doTweenClass.tweenAlpha(showTips, Color.white, 0, 0.5f, doTweenClass.SwitchObject, false);
     }
-    void showTips1()
+    void FadeInTips()
     {
         doTweenClass.tweenAlpha(showTips, Color.white, 1, 0.25f, null, true); 
     }
@@ -272,8 +272,8 @@ public class LeftBtnManager : MonoBehaviour
     public void theShowTips(string result)
     {
         showTipsLabel.text = result;
-        showTips1();
-        TimerClass.Get(showTips).SetHigTime(2, 0, showTips2);
+        FadeInTips();
+        TimerClass.Get(showTips).SetHigTime(2, 0, FadeOutTips);
     }
     public Vector4 ConversionColor(string _color)
     {

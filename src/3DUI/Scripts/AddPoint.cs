@@ -21,7 +21,7 @@ public class AddPoint : MonoBehaviour
     /// <param name="pType"></param>
     private void InitPoint(MyPreType pType)
     {
-        GameObject SoilderPrefab = null;
+        GameObject pointObject = null;
         foreach (DatasInfo item in Singleton.Instance.allInfo)
         {
                 if (item.localPosition != Vector3.zero && item.type == pType)
@@ -34,32 +34,32 @@ public class AddPoint : MonoBehaviour
                 {
                     this.str_Level = item.ObjectLev;//危险源
                 }
-                    SoilderPrefab = InsPoint(pType);
-                    prefabsObjects.Add(SoilderPrefab);
+                    pointObject = InsPoint(pType);
+                    prefabsObjects.Add(pointObject);
                     ///赋父物体
-                    SoilderPrefab.GetComponent<Transform>().SetParent(prefabs);
+                    pointObject.GetComponent<Transform>().SetParent(prefabs);
                     //坐标
-                    SoilderPrefab.transform.position = item.localPosition;
+                    pointObject.transform.position = item.localPosition;
                 //点上包含详细信息和自身坐标
                 if (item.type == MyPreType.RiskPointInfo)
                 {
-                    SoilderPrefab.name = item.type + "|" + item.AutoId.ToString() + "|" + this.str_Level;
+                    pointObject.name = item.type + "|" + item.AutoId.ToString() + "|" + this.str_Level;
                 }
                 else if (item.type == MyPreType.MajorHazardsInfo)
                 {
-                    SoilderPrefab.name = item.type + "|" + item.AutoId.ToString() + "|" + this.str_Level;
+                    pointObject.name = item.type + "|" + item.AutoId.ToString() + "|" + this.str_Level;
                 }
                 else
                 {
-                    SoilderPrefab.name = item.type + "|" + item.AutoId.ToString() + "|";
+                    pointObject.name = item.type + "|" + item.AutoId.ToString() + "|";
                 }
                 //给预制体添加脚本
-                SoilderPrefab.AddComponent<PointPrefabs>();
-                    SoilderPrefab.AddComponent<smallzoom>();
-                    SoilderPrefab.transform.localScale = new Vector3(0.8f, 0.8f, 0.8f);
-                    SoilderPrefab.GetComponent<PointPrefabs>().data = item;
+                pointObject.AddComponent<PointPrefabs>();
+                    pointObject.AddComponent<smallzoom>();
+                    pointObject.transform.localScale = new Vector3(0.8f, 0.8f, 0.8f);
+                    pointObject.GetComponent<PointPrefabs>().data = item;
                 //物体加层级
-                SoilderPrefab.gameObject.layer = LayerMask.NameToLayer("Points");
+                pointObject.gameObject.layer = LayerMask.NameToLayer("Points");
                 }
         }
     }

@@ -45,7 +45,7 @@ public class AllSpecial02 : MonoBehaviour
     private float timer = 0;
     #endregion
 
-    int aaaaa;//房间设备
+    int roomDevice;//房间设备
     #region 路线状态码
     ////路线状态码
     public static string strRouteState;
@@ -199,15 +199,15 @@ public class AllSpecial02 : MonoBehaviour
     }
     #endregion
     #region 根据坐标，确定画面显示
-    private void PointPos(string sv)
+    private void PointPos(string posText)
     {
-        if (!string.IsNullOrEmpty(sv))
+        if (!string.IsNullOrEmpty(posText))
         {
-            string[] strpos = sv.Split('@');
-            Vector3 vs = new Vector3(float.Parse(strpos[0]), float.Parse(strpos[1]), float.Parse(strpos[2]));
+            string[] strpos = posText.Split('@');
+            Vector3 pos = new Vector3(float.Parse(strpos[0]), float.Parse(strpos[1]), float.Parse(strpos[2]));
 
-            if(vs!=Vector3.zero)
-                Camera.main.GetComponent<CameraStateOperate>().initDW(LookSphere(vs).transform.position);
+            if(pos!=Vector3.zero)
+                Camera.main.GetComponent<CameraStateOperate>().initDW(LookSphere(pos).transform.position);
         }
     }
     #endregion

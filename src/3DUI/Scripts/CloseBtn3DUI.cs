@@ -2,20 +2,20 @@ using UnityEngine;
 
 public class CloseBtn3DUI : MonoBehaviour
 {
-    Color oneColor;
-    Color towColor = new Color(177f / 255f, 177f / 255f, 177f / 255f);
+    Color originalColor;
+    Color hoverColor = new Color(177f / 255f, 177f / 255f, 177f / 255f);
     void OnMouseDown()
     {
-        gameObject.GetComponent<MeshRenderer>().material.color = oneColor;
+        gameObject.GetComponent<MeshRenderer>().material.color = originalColor;
         gameObject.GetComponentInParent<My3DUI>().Close3DUI();
     }
     void OnMouseEnter()
     {
-        oneColor = gameObject.GetComponent<MeshRenderer>().material.color;
-        gameObject.GetComponent<MeshRenderer>().material.color = towColor;
+        originalColor = gameObject.GetComponent<MeshRenderer>().material.color;
+        gameObject.GetComponent<MeshRenderer>().material.color = hoverColor;
     }
     void OnMouseExit()
     {
-        gameObject.GetComponent<MeshRenderer>().material.color = oneColor;
+        gameObject.GetComponent<MeshRenderer>().material.color = originalColor;
     }
 }

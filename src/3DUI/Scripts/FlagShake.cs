@@ -11,11 +11,11 @@ public class FlagShake : MonoBehaviour
         tweenLocal_back(m_Plane, m_Plane.transform.localScale, Vector3.one * 0.08f, 0.3f);
     }
 
-    public void tweenLocal_back(GameObject obj, Vector3 StartPos, Vector3 EndPos, float Timer) //Shake the action
+    public void tweenLocal_back(GameObject obj, Vector3 StartScale, Vector3 EndScale, float Timer) //Shake the action
     {
-        DOTween.To(() => StartPos,
+        DOTween.To(() => StartScale,
             j => {obj.transform.localScale = j; }
-            , EndPos, Timer).OnComplete(() => { SetOff(obj); });
+            , EndScale, Timer).OnComplete(() => { SetOff(obj); });
     }
 
     private void SetOff(GameObject obj)

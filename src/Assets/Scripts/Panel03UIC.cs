@@ -74,7 +74,7 @@ public class Panel03UIC : MonoBehaviour {
                     //详细说明
                     GameObject xxsm = createObject.CreateSprite("Prefabs/Details", items.transform, "详情", Vector3.one, Vector3.right * 358, 20, 20, UIBasicSprite.Type.Simple, true);
                     xxsm.name = Item.type + "|" + Item.AutoId + "|";
-                    UIEventListener.Get(xxsm).onClick = new UIEventListener.VoidDelegate(OnClickxx);
+                    UIEventListener.Get(xxsm).onClick = new UIEventListener.VoidDelegate(OnClickLabel);
                     UIEventListener.Get(xxsm).onHover = new UIEventListener.BoolDelegate(OnHoverBtn);
                     //整改
                     GameObject zg = createObject.CreateSprite("Prefabs/Details", items.transform, "整改", Vector3.one, Vector3.right * 388, 20, 20, UIBasicSprite.Type.Simple, true);
@@ -109,7 +109,7 @@ public class Panel03UIC : MonoBehaviour {
         }
         
     }
-    void OnClickxx(GameObject go)//详情点击跳转
+    void OnClickLabel(GameObject go)//详情点击跳转
     {
         if (UICamera.currentTouchID == -1)
         {

@@ -72,7 +72,7 @@ public class Pathing : MonoBehaviour {
     /// <summary>
     /// 设置巡检长度
     /// </summary>
-    public void SetRoute(float length)
+    public void SetVisitatorialLength(float length)
     {
         visitatorialLengthData.text = "大约  " + DisposalData(length)+"  米";
     }
@@ -110,17 +110,17 @@ public class Pathing : MonoBehaviour {
     }
     string DisposalData(float length)
     {
-        string sl = length.ToString();
+        string lengthText = length.ToString();
 
         if (length.ToString().Contains("."))
         {
-            int index = sl.IndexOf('.');
-            if (sl.Length > index+2)
+            int index = lengthText.IndexOf('.');
+            if (lengthText.Length > index+2)
             {
-                sl = sl.Remove(index + 2);
+                lengthText = lengthText.Remove(index + 2);
             }
         }
-        return sl; 
+        return lengthText; 
     }
     public void InitState()
     {

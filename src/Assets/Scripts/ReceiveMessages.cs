@@ -7,7 +7,7 @@ using System.Collections;
 /// </summary>
 public class ReceiveMessages : MonoBehaviour {
     private int num = 0;
-    private FrontData frontDate = new FrontData();          //实例化FrontData!
+    private FrontData frontData = new FrontData();          //实例化FrontData!
 
     void Start() {
         Init();
@@ -333,7 +333,7 @@ public class ReceiveMessages : MonoBehaviour {
 
     #region 数据转换
     /// <summary>
-    /// JSOAN反序列化转换
+    /// JSON反序列化转换
     /// </summary>
     /// <param name="json">传递过来的json数据字符串</param>
     /// <param name="pType">标记转换的类型（可应用于数据区分！）</param>
@@ -344,7 +344,7 @@ public class ReceiveMessages : MonoBehaviour {
             InfoArray infoList = JsonUtility.FromJson<InfoArray>(json);
             try {
                 //所有设备数据的初始化！
-                frontDate.InitAllInfo(infoList.infoList, pType);
+                frontData.InitAllInfo(infoList.infoList, pType);
 
             }
             catch (Exception e) {
@@ -397,7 +397,7 @@ public class ReceiveMessages : MonoBehaviour {
             InfoArray infoList = JsonUtility.FromJson<InfoArray>(json);
             try {
                 //所有人员数据的初始化！
-                frontDate.InitAllRenYuan(infoList.infoList);
+                frontData.InitAllRenYuan(infoList.infoList);
             }
             catch (Exception e) {
                 GameObject text = new GameObject();

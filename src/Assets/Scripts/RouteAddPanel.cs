@@ -3,7 +3,7 @@ using System.Collections.Generic;
 public class RouteAddPanel : MonoBehaviour {//新增路线界面
     private DoTweenClass doTweenClass;
    
-    private GameObject Temp;
+    private GameObject ActiveControl;
     
 
     private List<UILabel> EditInfo;
@@ -46,7 +46,7 @@ public class RouteAddPanel : MonoBehaviour {//新增路线界面
     /// 人员名称切换
     /// </summary>
     private GameObject PersonNamePanel;
-    private string ParnetID;
+    private string PersonID;
     private GameObject AddRoute;
     private GameObject EditRoute;
     //路线生成的区域
@@ -269,18 +269,18 @@ public class RouteAddPanel : MonoBehaviour {//新增路线界面
 
     void RouteName_OnClick(GameObject go) {
         OffChild(go);
-        Temp = go;
+        ActiveControl = go;
         OpenCursor(go);    
     }
     void EditRouteType_OnClick(GameObject go) {
         OffChild(go);
         ShowOrShut(go);
-        Temp = go;
+        ActiveControl = go;
         LeftBtnManager.Instance.RotateIcon(TypeTriangle, go.GetComponent<UIToggle>().value);
     }
     void EditRouteDescribe_OnClick(GameObject go) {
         OffChild(go);
-        Temp = go;
+        ActiveControl = go;
         OpenCursor(go);  
     }
     void EditPersonId_OnClick(GameObject go) {
@@ -316,7 +316,7 @@ public class RouteAddPanel : MonoBehaviour {//新增路线界面
         {
             doTweenClass.tweenLocal(PersonNamePanel, PersonNamePanel.transform.localScale, Vector3.zero, 0.3f, doTweenClass.SwitchObject, false);
         }
-        Temp = PersonNamePanel;
+        ActiveControl = PersonNamePanel;
         LeftBtnManager.Instance.RotateIcon(PersonIDTriangle, go.GetComponent<UIToggle>().value);
     }
   
@@ -324,12 +324,12 @@ public class RouteAddPanel : MonoBehaviour {//新增路线界面
     void EditRouteState_OnClick(GameObject go) {
         OffChild(go);
         ShowOrShut(go);
-        Temp = go;
+        ActiveControl = go;
     }
     void EditRouteColor_OnClick(GameObject go) {
         OffChild(go);
         ShowOrShut(go);
-        Temp = go;
+        ActiveControl = go;
         
     }
     /// <summary>
@@ -357,7 +357,7 @@ public class RouteAddPanel : MonoBehaviour {//新增路线界面
             Points = Points.Replace("{\"RoutePoints\":", string.Empty);
             Points = Points.Remove(Points.Length-1);
             ColorTemp = ColorBlock.color.ToString().Replace("RGBA", string.Empty).Replace("(", string.Empty).Replace(")", string.Empty);
-            Application.ExternalCall("AddRoute", ConversionPosition(RightUpManager.Instance.CoalMine_Name.text.Equals("井   下")?"井上":"井下"), ConversionType(Type.text), Name.GetComponent<UIInput>().value, DescribeBox.GetComponent<UIInput>().value,ColorTemp,ParnetID,Points);
+            Application.ExternalCall("AddRoute", ConversionPosition(RightUpManager.Instance.CoalMine_Name.text.Equals("井   下")?"井上":"井下"), ConversionType(Type.text), Name.GetComponent<UIInput>().value, DescribeBox.GetComponent<UIInput>().value,ColorTemp,PersonID,Points);
 
             foreach (Transform child in (PersonNamePanel.transform.FindChild("ScrollView"))) {
                 if (!child.name.Equals("BGstripe")) {
@@ -468,7 +468,7 @@ public class RouteAddPanel : MonoBehaviour {//新增路线界面
             if (go.transform.parent.name == "ScrollView")
             {
                 PersonName.text = go.GetComponent<UILabel>().text;
-                ParnetID = go.name;
+                PersonID = go.name;
                 PersonName.GetComponent<UIToggle>().value = false;
                 doTweenClass.tweenLocal(PersonNamePanel, PersonNamePanel.transform.localScale, Vector3.zero, 0.3f, doTweenClass.SwitchObject, false);
                 TempPos = go.transform.localPosition;
@@ -485,9 +485,9 @@ public class RouteAddPanel : MonoBehaviour {//新增路线界面
                         child.gameObject.SetActive(false);
                     }
                 }
-                Temp.GetComponent<UIToggle>().value = false;
+                ActiveControl.GetComponent<UIToggle>().value = false;
                 if (go.transform.parent.name.Equals("Type")) {
-                    LeftBtnManager.Instance.RotateIcon(TypeTriangle, Temp.GetComponent<UIToggle>().value);
+                    LeftBtnManager.Instance.RotateIcon(TypeTriangle, ActiveControl.GetComponent<UIToggle>().value);
                 }
             }else if (go.transform.parent.GetComponent<UISprite>() != null)
             {
@@ -500,7 +500,7 @@ public class RouteAddPanel : MonoBehaviour {//新增路线界面
                         child.gameObject.SetActive(false);
                     }
                 }
-                Temp.GetComponent<UIToggle>().value = false;
+                ActiveControl.GetComponent<UIToggle>().value = false;
                 PathManager.Instance.RouterColors = go.transform.parent.GetComponent<UISprite>().color;
                 drowLineClass.DrowLine(PathManager.Instance.LineWidth,go.GetComponent<UISprite>().color, Singleton.Instance.CurrentLineNode.Count);
             }
@@ -511,13 +511,13 @@ public class RouteAddPanel : MonoBehaviour {//新增路线界面
     void EditBGstripe(GameObject go,bool isOver) {
         if (isOver)
         {
-            if (Temp.name== "PersonNamePanel")
+            if (ActiveControl.name== "PersonNamePanel")
             {
-                Temp.transform.FindChild("ScrollView").FindChild("BGstripe").localPosition = go.transform.localPosition;
+                ActiveControl.transform.FindChild("ScrollView").FindChild("BGstripe").localPosition = go.transform.localPosition;
             }
-            else if (Temp.name != "PersonNamePanel"&&Temp.transform.FindChild("BGstripe")!=null)
+            else if (ActiveControl.name != "PersonNamePanel"&&ActiveControl.transform.FindChild("BGstripe")!=null)
             {
-                Temp.transform.FindChild("BGstripe").localPosition = go.transform.localPosition;
+                ActiveControl.transform.FindChild("BGstripe").localPosition = go.transform.localPosition;
             }
         }
         Singleton.Instance.InMouse(isOver);
@@ -528,16 +528,16 @@ public class RouteAddPanel : MonoBehaviour {//新增路线界面
     /// </summary>
     /// <param name="Btn"></param>
     void OffChild(GameObject Btn) {
-        if (Temp!=null && Temp.name == PersonNamePanel.name && Btn.name != PersonName.name)
+        if (ActiveControl!=null && ActiveControl.name == PersonNamePanel.name && Btn.name != PersonName.name)
         {
             
             doTweenClass.tweenLocal(PersonNamePanel, PersonNamePanel.transform.localScale, Vector3.zero, 0.3f, doTweenClass.SwitchObject, false);
             PersonName.GetComponent<UIToggle>().value = false;
             LeftBtnManager.Instance.RotateIcon(PersonIDTriangle, PersonName.GetComponent<UIToggle>().value);
             
-        } else if (Temp != null && Temp.name != PersonNamePanel.name && Temp.name != Btn.name)
+        } else if (ActiveControl != null && ActiveControl.name != PersonNamePanel.name && ActiveControl.name != Btn.name)
         {
-            foreach (Transform child in Temp.transform)
+            foreach (Transform child in ActiveControl.transform)
             {
                 if (child.name != "Box")
                 {
@@ -545,11 +545,11 @@ public class RouteAddPanel : MonoBehaviour {//新增路线界面
                 }
             }
 
-            if (Temp.GetComponent<UIToggle>() != null)
+            if (ActiveControl.GetComponent<UIToggle>() != null)
             {
-                Temp.GetComponent<UIToggle>().value = false;
-                if (Temp.name.Equals("Type")) {
-                    LeftBtnManager.Instance.RotateIcon(TypeTriangle, Temp.GetComponent<UIToggle>().value);
+                ActiveControl.GetComponent<UIToggle>().value = false;
+                if (ActiveControl.name.Equals("Type")) {
+                    LeftBtnManager.Instance.RotateIcon(TypeTriangle, ActiveControl.GetComponent<UIToggle>().value);
                 }
             }  
 
@@ -616,7 +616,7 @@ public class RouteAddPanel : MonoBehaviour {//新增路线界面
         return PositionTemp;
     }
     void DelayCall() {
-        Temp.transform.FindChild("ScrollView").FindChild("BGstripe").localPosition = TempPos;
+        ActiveControl.transform.FindChild("ScrollView").FindChild("BGstripe").localPosition = TempPos;
     }
     //显示光标
     void OpenCursor(GameObject go) {

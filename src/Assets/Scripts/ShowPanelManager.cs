@@ -151,8 +151,8 @@ public class ShowPanelManager : MonoBehaviour
     /// <summary>
     /// 点击左侧菜单显示摄像机对象时的界面
     /// </summary>
-    /// <param name="s">展示界面对象的名字</param>
-    public void Show(string s)
+    /// <param name="panelName">展示界面对象的名字</param>
+    public void Show(string panelName)
     {
 
         Singleton.Instance.clickModelSwitch = false;
@@ -160,7 +160,7 @@ public class ShowPanelManager : MonoBehaviour
         foreach(GameObject obj in panelList)
         {
             //搜索当目标对象的名字与获取界面相同时的情况
-            if (s.Equals(obj.name) && obj.name.Equals("RouteManager"))
+            if (panelName.Equals(obj.name) && obj.name.Equals("RouteManager"))
             {
                 //当背板处于激活状态时，需要回收背板的资源
                 if (bg.activeSelf)
@@ -169,7 +169,7 @@ public class ShowPanelManager : MonoBehaviour
                 }
             }
             //搜索当目标对象的名字与当前界面不相同，并且目标对象为路线管理的情况
-            else if (!s.Equals(obj.name) && obj.name.Equals("RouteManager"))
+            else if (!panelName.Equals(obj.name) && obj.name.Equals("RouteManager"))
             {
                 //关闭详情，添加，编辑功能中的任意存在的界面
                 CenterPopupManager.Instance.SwitchDetailsPanel(false);
@@ -180,7 +180,7 @@ public class ShowPanelManager : MonoBehaviour
                 LeftBtnManager.Instance.SwitchRouteManager(false);
             }
             //搜索当目标对象的名字与获取界面相同时的情况----普遍情况，判断成立的对象为将要显示的对象
-            else if (s.Equals(obj.name))
+            else if (panelName.Equals(obj.name))
             {
                 CameraStateManager.Instance.ChangeState<CameraStateLock>();
                 //当目标对象的层级被激活，则不存在动画显示过程

@@ -289,10 +289,10 @@ public class Singleton : MonoBehaviour
     {
         int last = spec.LastIndexOf(',');
         int mid = spec.LastIndexOf(',', last - 1);
-        string first = spec.Substring(0, mid);
+        string imagePath = spec.Substring(0, mid);
         string kind = spec.Substring(mid + 1, last - mid - 1);
         string typeAndId = spec.Substring(last + 1);
-        string texName = first + "|" + kind + "|" + typeAndId;
+        string texName = imagePath + "|" + kind + "|" + typeAndId;
         List<Texture2D> list;
         switch (typeAndId.Split('|')[0])
         {
@@ -309,7 +309,7 @@ public class Singleton : MonoBehaviour
                 list = rectificatioTextureList;
                 break;
         }
-        WWW www = new WWW(GetUrl + first);
+        WWW www = new WWW(GetUrl + imagePath);
         yield return www;
         if (string.IsNullOrEmpty(www.error) && www.texture != null && !list.Exists(t => t.name == texName))
         {
@@ -357,9 +357,9 @@ public class Singleton : MonoBehaviour
     }
 
     /// <summary>
-    /// 在模型下创建特效子物体LootShortBlue（b为是否立即显示）
+    /// 在模型下创建特效子物体LootShortBlue（visible为是否立即显示）
     /// </summary>
-    public void CreatLootShortBlue(Transform marker, bool b)
+    public void CreatLootShortBlue(Transform marker, bool visible)
     {
         Transform effect = marker.Find("LootShortBlue");
         if (effect == null)
@@ -368,7 +368,7 @@ public class Singleton : MonoBehaviour
             effect.SetParent(marker, false);
         }
         effect.localPosition = Vector3.zero;
-        effect.localScale = b ? Vector3.one * 1.5f : Vector3.zero;
+        effect.localScale = visible ? Vector3.one * 1.5f : Vector3.zero;
     }
 
     /// <summary>

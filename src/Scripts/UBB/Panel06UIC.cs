@@ -74,7 +74,7 @@ public class Panel06UIC : MonoBehaviour
 
                     GameObject detailSprite = createObject.CreateSprite("Prefabs/Details", line1.transform, "详情", Vector3.one, Vector3.right * 414, 20, 20, UIBasicSprite.Type.Simple, true);
                     detailSprite.name = item.type + "|" + item.AutoId + "|";
-                    UIEventListener.Get(detailSprite).onClick = new UIEventListener.VoidDelegate(OnClickxx);
+                    UIEventListener.Get(detailSprite).onClick = new UIEventListener.VoidDelegate(OnClickLabel);
                     UIEventListener.Get(detailSprite).onHover = new UIEventListener.BoolDelegate(OnHoverBtn);
 
                     GameObject detaiDw = createObject.CreateSprite("Prefabs/Details", line1.transform, "定位", Vector3.one, Vector3.right * 450, 20, 20, UIBasicSprite.Type.Simple, true);
@@ -98,7 +98,7 @@ public class Panel06UIC : MonoBehaviour
             ShowPanelManager.Instance.ClickBtn(go);
         }
     }
-    void OnClickxx(GameObject go)
+    void OnClickLabel(GameObject go)
     {
         if (UICamera.currentTouchID == -1)
         {

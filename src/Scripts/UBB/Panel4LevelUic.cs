@@ -68,10 +68,10 @@ public class Panel4LevelUic : MonoBehaviour
             lineSprit.transform.localPosition = new Vector3(150, 90 - line * 180, 0);
             line++;
         }
-        GameObject eee = new GameObject();
-        eee.transform.SetParent(lineSprit.transform);
-        eee.transform.localScale = Vector3.one;
-        eee.transform.localPosition = Vector3.zero;
+        GameObject emptyChild = new GameObject();
+        emptyChild.transform.SetParent(lineSprit.transform);
+        emptyChild.transform.localScale = Vector3.one;
+        emptyChild.transform.localPosition = Vector3.zero;
         lineSprit.AddComponent<UITexture>().width = 280;
         lineSprit.GetComponent<UITexture>().height = 160;
         lineSprit.GetComponent<UITexture>().mainTexture = Singleton.Instance.monitoringTextureList[i];
@@ -82,10 +82,10 @@ public class Panel4LevelUic : MonoBehaviour
     {
         GameObject lineSprit = createObject.CreateSprite("Prefabs/Details", ScrollViewLevel.transform, "框", Vector3.one, new Vector3(-150, 90 - line * 180, 0), 290, 170, UIBasicSprite.Type.Sliced, false);
         lineSprit.name = "Texture|" + iCount;
-        GameObject eee = new GameObject();
-        eee.transform.SetParent(lineSprit.transform);
-        eee.transform.localScale = Vector3.one;
-        eee.transform.localPosition = Vector3.zero;
+        GameObject emptyChild = new GameObject();
+        emptyChild.transform.SetParent(lineSprit.transform);
+        emptyChild.transform.localScale = Vector3.one;
+        emptyChild.transform.localPosition = Vector3.zero;
         lineSprit.AddComponent<UITexture>().width = 280;
         lineSprit.GetComponent<UITexture>().height = 160;
         lineSprit.GetComponent<UITexture>().mainTexture = Resources.Load("Textures/暂无图片", typeof(Texture2D)) as Texture2D;

@@ -374,9 +374,9 @@ public class MouseDown3_1 : MonoBehaviour {
         fPosY = lable1.transform.localPosition.y - 45;
     }
 
-    public void ShowIt(string ladel, GameObject go)
+    public void ShowIt(string label, GameObject go)
     {
-        if (string.IsNullOrEmpty(ladel))
+        if (string.IsNullOrEmpty(label))
         {
             go.SetActive(false);
         }

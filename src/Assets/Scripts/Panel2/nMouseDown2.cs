@@ -27,9 +27,9 @@ public class nMouseDown2:MonoBehaviour{
          CloseBtn = transform.FindChild("Close").gameObject;
          UIEventListener.Get(CloseBtn).onClick = closeItSelf;
          UIEventListener.Get(CloseBtn).onHover = OnHover;
-         Inint();
+         Init();
      }
-     private void Inint()
+     private void Init()
      {
          xh = itemParent.FindChild("xh").gameObject;
          wz3d = itemParent.FindChild("wz3d").gameObject;

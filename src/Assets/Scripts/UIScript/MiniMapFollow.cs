@@ -153,14 +153,14 @@ public class MiniMapFollow : MonoBehaviour {
 
     }
 
-    private void AddOrthographicSize(float dis, Vector3 icon)
+    private void AddOrthographicSize(float size, Vector3 iconScale)
     {
         DG.Tweening.DOTween.To(() => MiniMapCamera.orthographicSize,
                 (x) => MiniMapCamera.orthographicSize = x,
-                dis, 0.5f);
+                size, 0.5f);
         if (people_icon != null)
         {
-            doTweenClass.tweenLocal(people_icon, people_icon.transform.localScale, icon, 0.5f, null, true);
+            doTweenClass.tweenLocal(people_icon, people_icon.transform.localScale, iconScale, 0.5f, null, true);
         }
     }
 

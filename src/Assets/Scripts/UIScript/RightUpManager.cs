@@ -62,7 +62,7 @@ public class RightUpManager : MonoBehaviour {
     /// <summary>
     /// 按钮排列序号
     /// </summary>
-    private int point;
+    private int btnIndex;
     #endregion
 
     void Awake()
@@ -76,7 +76,7 @@ public class RightUpManager : MonoBehaviour {
 
     private void Init()
     {
-        point = 0;
+        btnIndex = 0;
         factory = GameObject.Find("MyModels").transform.FindChild("Factory").gameObject;
         doTweenClass = new DoTweenClass();
         PrefabsObjects = GameObject.Find("PrefabsObjects");
@@ -113,7 +113,7 @@ public class RightUpManager : MonoBehaviour {
             TopRightBGBig.GetComponent<UISprite>().width = 282;
             UIEventListener.Get(CoalMine.transform.FindChild("CoalMine_Btn").gameObject).onClick = OnClick;
             UIEventListener.Get(CoalMine.transform.FindChild("CoalMine_Btn").gameObject).onHover = OnHover;
-            CoalMine.transform.localPosition = new Vector3(-30 - point * 45, -22, 0);
+            CoalMine.transform.localPosition = new Vector3(-30 - btnIndex * 45, -22, 0);
             if (CoalMine_Name.text.Equals("井   下"))
             {
                 LeftBtnManager.Instance.cloneLogoUP.SetActive(true);
@@ -124,7 +124,7 @@ public class RightUpManager : MonoBehaviour {
                 LeftBtnManager.Instance.cloneLogoUP.SetActive(false);
                 LeftBtnManager.Instance.cloneLogoDOWN.SetActive(true);
             }
-            point++;
+            btnIndex++;
         }
         else
         {
@@ -133,24 +133,24 @@ public class RightUpManager : MonoBehaviour {
         }
         UIEventListener.Get(btnJ_2).onClick = OnClick;
         UIEventListener.Get(btnJ_2).onHover = OnHover;
-        btnJ_2.transform.localPosition = new Vector3(-30 - point * 45, -22, 0);
-        point++;
+        btnJ_2.transform.localPosition = new Vector3(-30 - btnIndex * 45, -22, 0);
+        btnIndex++;
         UIEventListener.Get(btnJ_1).onClick = OnClick;
         UIEventListener.Get(btnJ_1).onHover = OnHover;
-        btnJ_1.transform.localPosition = new Vector3(-30 - point * 45, -22, 0);
-        point++;
+        btnJ_1.transform.localPosition = new Vector3(-30 - btnIndex * 45, -22, 0);
+        btnIndex++;
         UIEventListener.Get(btnJ_3).onClick = OnClick;
         UIEventListener.Get(btnJ_3).onHover = OnHover;
-        btnJ_3.transform.localPosition = new Vector3(-30 - point * 45, -22, 0);
-        point++;
+        btnJ_3.transform.localPosition = new Vector3(-30 - btnIndex * 45, -22, 0);
+        btnIndex++;
         UIEventListener.Get(btn_RefreshParent).onClick = OnClick;
         UIEventListener.Get(btn_RefreshParent).onHover = OnHover;
-        btn_RefreshParent.transform.localPosition = new Vector3(-30 - point * 45, -22, 0);
-        point++;
+        btn_RefreshParent.transform.localPosition = new Vector3(-30 - btnIndex * 45, -22, 0);
+        btnIndex++;
         UIEventListener.Get(btnJ_4).onClick = OnClick;
         UIEventListener.Get(btnJ_4).onHover = OnHover;
-        btnJ_4.transform.localPosition = new Vector3(-30 - point * 45, -22, 0);
-        point++;
+        btnJ_4.transform.localPosition = new Vector3(-30 - btnIndex * 45, -22, 0);
+        btnIndex++;
     }
 
     private void Update()

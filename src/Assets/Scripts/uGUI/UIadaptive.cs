@@ -3,7 +3,7 @@ using UnityEngine;
 public class UIadaptive : MonoBehaviour
 {
     private float maximumWidth;
-    private float maximumHighly;
+    private float maximumHeight;
     private float fWzhi;                //横向清晰程度
     private float fHzhi;                //纵向清晰程度
     private float fEndZhi;              //最终清晰度
@@ -20,7 +20,7 @@ public class UIadaptive : MonoBehaviour
     {
         fEndZhi = 1;
         maximumWidth = 1080;
-        maximumHighly = 630;
+        maximumHeight = 630;
         UpBanner_UI = transform.FindChild("UIParentPanel").FindChild("UpBanner_UI").gameObject;
         RightBtn_UI = transform.FindChild("UIParentPanel").FindChild("RightBtn_UI").gameObject;
         RightUpBtnPanel = transform.FindChild("UIParentPanel").FindChild("RightUp_UI").gameObject;
@@ -34,7 +34,7 @@ public class UIadaptive : MonoBehaviour
     void Update()
     {
         fWzhi = Screen.width/maximumWidth;
-        fHzhi = Screen.height/maximumHighly;
+        fHzhi = Screen.height/maximumHeight;
         fEndZhi = fWzhi < fHzhi ? fWzhi : fHzhi;
         if (fWzhi < 1 || fHzhi < 1)
         {

@@ -11,7 +11,7 @@ public class UpLogoPos : MonoBehaviour
     private float Angles;
     private UILabel workshop;
     private GameObject sprite;
-    private int b;
+    private int logoIndex;
     private Camera mainCamera;
     public float maxDis;
     public float minDis;
@@ -33,7 +33,7 @@ public class UpLogoPos : MonoBehaviour
     }
     void createUI()
     {
-        b = 0;
+        logoIndex = 0;
         list_Models = new List<Transform>();
         list_UI = new List<GameObject>();
         Parents = GameObject.Find("UI Root").transform.FindChild("UIParentPanel").FindChild("cloneLogoUP");
@@ -42,15 +42,15 @@ public class UpLogoPos : MonoBehaviour
             foreach (Transform child in transform)
             {
                 list_UI.Add(Instantiate(Resources.Load("Prefabs/Logo")) as GameObject);
-                list_UI[b].transform.SetParent(Parents);
-                list_UI[b].transform.localScale = Vector3.one;
-                list_UI[b].name = child.name;
+                list_UI[logoIndex].transform.SetParent(Parents);
+                list_UI[logoIndex].transform.localScale = Vector3.one;
+                list_UI[logoIndex].name = child.name;
                 child.gameObject.AddComponent<LogoShield>();
-                child.gameObject.GetComponent<LogoShield>().Logo = list_UI[b];
+                child.gameObject.GetComponent<LogoShield>().Logo = list_UI[logoIndex];
                 list_Models.Add(child);
-                workshop = list_UI[b].GetComponentInChildren<UILabel>();
+                workshop = list_UI[logoIndex].GetComponentInChildren<UILabel>();
                 workshop.text = child.name;
-                b++;
+                logoIndex++;
             }
         }
     }

@@ -13,7 +13,7 @@ public class DoTweenClass
         {
             obj.SetActive(Switch);
         }
-        var v1 = DOTween.To(() =>
+        var tweener = DOTween.To(() =>
         {
             return StartPos;
         }, j =>
@@ -22,7 +22,7 @@ public class DoTweenClass
         }, Endpos, Timer);
         if (!Switch)
         {
-            v1.OnComplete(() =>
+            tweener.OnComplete(() =>
             {
                 callback(obj, Switch);
             });
@@ -30,14 +30,14 @@ public class DoTweenClass
     }
     public void tweenPos(GameObject obj,Vector3 StartPos,Vector3 Endpos,float Timer,System.Action action)
     {
-        var v1 = DOTween.To(() =>
+        var tweener = DOTween.To(() =>
         {
             return StartPos;
         }, j =>
         {
             obj.transform.localPosition = j;
         }, Endpos, Timer);
-        v1.OnComplete(() =>
+        tweener.OnComplete(() =>
         {
             action();
         });
@@ -48,7 +48,7 @@ public class DoTweenClass
         {
             obj.SetActive(Switch);
         }
-        var v1 = DOTween.To(() =>
+        var tweener = DOTween.To(() =>
         {
             return StartLocal;
         }, j =>
@@ -57,7 +57,7 @@ public class DoTweenClass
         }, EndLocal, Timer);
         if (!Switch)
         {
-            v1.OnComplete(() =>
+            tweener.OnComplete(() =>
             {
                 callback(obj, Switch);
             });
@@ -72,7 +72,7 @@ public class DoTweenClass
         {
             obj.SetActive(Switch);
         }
-        var v1 = DOTween.To(() =>
+        var tweener = DOTween.To(() =>
         {
             return StartRotate;
         }, j =>
@@ -81,7 +81,7 @@ public class DoTweenClass
         }, EndRotate, Timer);
         if (!Switch)
         {
-            v1.OnComplete(() =>
+            tweener.OnComplete(() =>
             {
                 callback(obj, Switch);
             });
@@ -93,7 +93,7 @@ public class DoTweenClass
         {
             obj.SetActive(Switch);
         }
-        var v1 = DOTween.ToAlpha(() =>
+        var tweener = DOTween.ToAlpha(() =>
         {
             return StartAlpha;
         }, j =>
@@ -102,7 +102,7 @@ public class DoTweenClass
         }, EndAlpha, Timer);
         if (!Switch)
         {
-            v1.OnComplete(() =>
+            tweener.OnComplete(() =>
             {
                 callback(obj, Switch);
             });

@@ -19,8 +19,8 @@ public class DragOBJ : MonoBehaviour
     void OnMouseDrag()
     {
         CameraStateManager.Instance.ChangeState<CameraStateLock>();
-        Vector3 screenRay = new Vector3(Input.mousePosition.x, Input.mousePosition.y, screenSpace.z);
-        Vector3 curPosition = Camera.main.ScreenToWorldPoint(screenRay) + offset;
+        Vector3 screenPoint = new Vector3(Input.mousePosition.x, Input.mousePosition.y, screenSpace.z);
+        Vector3 curPosition = Camera.main.ScreenToWorldPoint(screenPoint) + offset;
         transform.position = curPosition;
     }
     void OnMouseUp()

@@ -73,17 +73,17 @@ public class PointPrefabs : MonoBehaviour {
         {
             case "MajorHazardsInfo":
                 name = "SmallModel" + "|" + "MajorHazardsInfo"+"|"+gameObject.name.Split('|')[1];
-                EhetherExist(Singleton.Instance.majorTextureList,name);
+                WhetherExist(Singleton.Instance.majorTextureList,name);
                 break;
             case "MonitoringPointInfo":
                 name = "SmallModel" + "|" + "MonitoringPointInfo" + "|" + gameObject.name.Split('|')[1];
-                EhetherExist(Singleton.Instance.monitoringTextureList, name);
+                WhetherExist(Singleton.Instance.monitoringTextureList, name);
                 break;
             default:
                 break;
         }
     }
-    void EhetherExist(List<Texture2D> list,string name)
+    void WhetherExist(List<Texture2D> list,string name)
     {
         for (int i = 0; i < list.Count; i++)
         {

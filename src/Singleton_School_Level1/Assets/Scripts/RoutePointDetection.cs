@@ -66,7 +66,7 @@ public class RoutePointDetection : MonoBehaviour
                     people.transform.FindChild("gongren1").GetComponent<Animator>().SetInteger("Idle", 0);
                 }
             }
-            PathManager.Instance.iTimer++;
+            PathManager.Instance.reachedPoints++;
         }
     }
     void OpnePanel(int num)
@@ -80,7 +80,7 @@ public class RoutePointDetection : MonoBehaviour
             people.transform.FindChild("gongren1").GetComponent<Animator>().SetInteger("Idle", 0);
         }
         CenterPopupManager.Instance.Detectioner_ShowGroud.GetComponent<DetectionerManager>().InitInfo(num);
-        PathManager.Instance.iTimer++;
+        PathManager.Instance.reachedPoints++;
     }
     void DeletScript()
     {

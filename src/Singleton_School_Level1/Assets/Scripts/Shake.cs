@@ -10,23 +10,23 @@ public class Shake : MonoBehaviour
         tweenLocal_back(gameObject, transform.localScale, Vector3.one * 15f, 0.3f);
         IsShake = true;
     }
-    public void tweenLocal_back(GameObject obj, Vector3 StartPos, Vector3 EndPos, float Timer)
+    public void tweenLocal_back(GameObject obj, Vector3 StartScale, Vector3 EndScale, float Timer)
     {
-        var v1 = DOTween.To(() =>
+        var tweener = DOTween.To(() =>
         {
-            return StartPos;
+            return StartScale;
         }, j =>
         {
             obj.transform.localScale = j;
-        }, EndPos, Timer);
-        v1.OnComplete(() =>
+        }, EndScale, Timer);
+        tweener.OnComplete(() =>
         {
             SetOff(obj);
         });
     }
     private void SetOff(GameObject obj)
     {
-        var v1 = DOTween.To(() =>
+        var tweener = DOTween.To(() =>
         {
             return obj.transform.localScale;
         }, j =>
@@ -35,7 +35,7 @@ public class Shake : MonoBehaviour
         }, Vector3.one * 10f, 0.3f);
         if (IsShake)
         {
-            v1.OnComplete(() =>
+            tweener.OnComplete(() =>
             {
                 tweenLocal_back(gameObject, transform.localScale, Vector3.one * 15f, 0.3f);
             });

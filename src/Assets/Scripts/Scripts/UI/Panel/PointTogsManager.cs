@@ -181,13 +181,13 @@ public class PointTogsManager : MonoBehaviour
         }
         else
         {
-            int nmu = 0;
+            int checkedCount = 0;
             for (int i = 0; i < Singleton.Instance.Togs.Count; i++)
             {
                 if (Singleton.Instance.Togs[i].GetComponent<UIToggle>().value)
                 {
-                    nmu++;
-                    if (nmu == Singleton.Instance.Togs.Count)
+                    checkedCount++;
+                    if (checkedCount == Singleton.Instance.Togs.Count)
                     {
                         SelectAll_Btn.GetComponent<UIToggle>().value = true;//当全部被选中时
                     }
