@@ -48,8 +48,6 @@ public class LeftBtnManager : MonoBehaviour
 
 
     private DoTweenClass doTweenClass;
-    private static Dictionary<string, int> cx;
-    private static Dictionary<string, int> cy;
 
     private void Awake()
     {

@@ -20,7 +20,6 @@ public class Detectioner : MonoBehaviour {
     private float MinSpeed;
     public float CurrentSpeed;
     public float TempSpeed;
-    private static Dictionary<string, int> cw = null;
     public static Detectioner Instance
     {
         get { return instance; }

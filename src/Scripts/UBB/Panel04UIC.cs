@@ -9,7 +9,6 @@ public class Panel04UIC : MonoBehaviour
     GameObject Tanchuang;
     GameObject closeBtn;
     GameObject BigBG;
-    static Dictionary<string, int> dm;
     void Awake()
     {
         Init();

@@ -9,7 +9,6 @@ public class Panel07UIC : MonoBehaviour
     GameObject Tanchuang;
     GameObject closeBtn;
     GameObject BigBG;
-    static Dictionary<string, int> dn;
     void Awake()
     {
         Init();

@@ -9,7 +9,6 @@ public class MouseDown3_1 : MonoBehaviour {
     private float fPosY;
     private string str;
     private int autoId;
-    private static Dictionary<string, int> dl;
 
     private void Awake()
     {

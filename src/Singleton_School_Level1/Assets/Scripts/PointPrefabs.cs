@@ -13,7 +13,6 @@ public class PointPrefabs : MonoBehaviour {
     private GameObject showBackGround;
     private GameObject pp;
 
-    private static Dictionary<string, int> cj;
     void Awake()
     {
         gameObject.AddComponent<FlashingController>();
